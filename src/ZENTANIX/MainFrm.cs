@@ -145,6 +145,7 @@ namespace ZENTANIX
         public MainFrm()
         {
             InitializeComponent();
+            NameFixedNodes(treeMenu.Nodes);
             m_Prgfrm = new ProgressForm();
             m_Anafrm = new WfmAnalog();
             m_Digfrm = new WfmDigit();
@@ -1452,6 +1453,19 @@ namespace ZENTANIX
                 {
                     this.statusMsg.Text = "";
                 }));
+        }
+
+        /// <summary>
+        /// The fixed nodes come from the resources with their names in their Tags, since the
+        /// resources do not keep a node's Name.
+        /// </summary>
+        private static void NameFixedNodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode t in nodes)
+            {
+                t.Name = (string)t.Tag;
+                NameFixedNodes(t.Nodes);
+            }
         }
 
         private TreeNode GetZoneRT()

@@ -554,6 +554,41 @@ namespace ZENTANIX
             fs.Close();
         }        
 
+        /// <summary>
+        /// Writes the same header and 23 columns as DataTableToExcel_csv to the first sheet of an
+        /// .xlsx workbook.
+        /// </summary>
+        public void DataExportToExcel_xls(string file)
+        {
+            int channelCount = Glob.GetChannelCount(m_zn);
+            int columnsCount = 23;
+            if (channelCount == 0)
+            {
+                Glob.Print(Glob.GetString("WM_DATAEMPTY"));
+                return;
+            }
+            NPOI.XSSF.UserModel.XSSFWorkbook book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            NPOI.SS.UserModel.ISheet sheet = book.CreateSheet(m_zn.ZoneName);
+            GetGridTitle();
+            NPOI.SS.UserModel.IRow head = sheet.CreateRow(0);
+            for (int j = 0; j < columnsCount; j++)
+            {
+                head.CreateCell(j).SetCellValue(GridTitleText[j]);
+            }
+            for (int rowNumber = 0; rowNumber < channelCount; rowNumber++)
+            {
+                NPOI.SS.UserModel.IRow row = sheet.CreateRow(rowNumber + 1);
+                for (int columnNumber = 0; columnNumber < columnsCount; columnNumber++)
+                {
+                    row.CreateCell(columnNumber).SetCellValue(m_Grid.GetCellData(rowNumber, columnNumber).ParamValue);
+                }
+            }
+            using (FileStream fs = new FileStream(file, FileMode.Create))
+            {
+                book.Write(fs);
+            }
+        }
+
         private DataTable ImportExcel(string path)
         {
             DataSet ds = new DataSet();

@@ -1,0 +1,3 @@
+namespace ZENTANIX.Pol.RW
+{
+}

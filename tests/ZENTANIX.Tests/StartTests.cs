@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using BmpDataReadTest;
+using Xunit;
+using ZENTANIX.Dal;
+using ZENTANIX.Pol;
+using ZENTANIX.Pol.Internal;
+
+namespace ZENTANIX.Tests
+{
+    /// <summary>
+    /// Start, New, Open, Save As, the View, Window and Help menus, and the data model's rules.
+    /// </summary>
+    public class StartTests
+    {
+        [Fact]
+        public void StartShowsTheDefaultRadioInTheTree()
+        {
+            MainFrm main = Ui.NewRadio();
+            Ui.Run(() =>
+            {
+                Assert.Equal(MainFrm.TYT_KEHU, main.Text);
+                Assert.NotEqual("", IniHelper.GetIniKeyValue("System", "lang"));
+                TreeNode zone = Ui.Node("nd2_Zn1");
+                Assert.Equal(2, zone.Nodes.Count);
+                Assert.Equal("analog.ico", zone.Nodes[0].ImageKey);
+                Assert.Equal("digit.ico", zone.Nodes[1].ImageKey);
+                Assert.Single(Ui.Node("DigContact").Nodes);
+                Assert.Equal(Constant.MAX_EEFROM_ADDR, File.ReadAllBytes(Path.Combine(Application.StartupPath, "def.dat")).Length);
+            });
+        }
+
+        [Fact]
+        public void ClickOnAZoneShowsItsChannelsInTheSummary()
+        {
+            MainFrm main = Ui.NewRadio();
+            Ui.Run(() =>
+            {
+                Ui.Click(Ui.Node("nd2_Zn1"), MouseButtons.Left);
+                WfmZoneSummary sum = Ui.Get<WfmZoneSummary>(main, "m_znSumfrm");
+                Assert.True(sum.Visible);
+                DataGridView grid = Ui.Find<DataGridView>(sum);
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.Equal(MainFrm.CurrRadio.ZoneList.Zones[0].ZoneName, Ui.Find<TextBox>(sum).Text);
+            });
+        }
+
+        [Fact]
+        public void NewLoadsTheDefaultRadioAgain()
+        {
+            MainFrm main = Ui.NewRadio();
+            Ui.Run(() =>
+            {
+                SRadio radio = MainFrm.CurrRadio;
+                radio.DelZone(1);
+                Assert.Equal(0, MainFrm.CurrRadio.ZoneList.Zones[0].ZoneNo);
+                Ui.Call(main, "OpenNewClick", null, EventArgs.Empty);
+                Assert.Equal(1, MainFrm.CurrRadio.ZoneList.Zones[0].ZoneNo);
+            });
+        }
+
+        [Fact]
+        public void SaveAsThenOpenGivesTheSameRadio()
+        {
+            MainFrm main = Ui.NewRadio();
+            string file = Path.Combine(Path.GetTempPath(), "zentanix_saved.dat");
+            File.Delete(file);
+            Ui.Run(() =>
+            {
+                MainFrm.CurrRadio.ZoneList.Zones[0].ZoneName = "Saved";
+                Ui.AnswerFileDialog(file);
+                Ui.Call(main, "SaveAsToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(Constant.MAX_EEFROM_ADDR, new FileInfo(file).Length);
+                Ui.Call(main, "OpenNewClick", null, EventArgs.Empty);
+                Ui.AnswerFileDialog(file);
+                Ui.Call(main, "OpenFile", null, EventArgs.Empty);
+                Assert.Equal("Saved", MainFrm.CurrRadio.ZoneList.Zones[0].ZoneName);
+                Assert.Equal("Saved", Ui.Node("nd2_Zn1").Text);
+            });
+        }
+
+        [Fact]
+        public void AFileOfAnotherSizeIsRefusedAndTheRadioKept()
+        {
+            MainFrm main = Ui.NewRadio();
+            string file = Path.Combine(Path.GetTempPath(), "zentanix_short.dat");
+            File.WriteAllBytes(file, new byte[100]);
+            Ui.Run(() =>
+            {
+                MainFrm.CurrRadio.ZoneList.Zones[0].ZoneName = "Kept";
+                Ui.AnswerFileDialog(file);
+                Ui.Call(main, "OpenFile", null, EventArgs.Empty);
+                Assert.Equal("Kept", MainFrm.CurrRadio.ZoneList.Zones[0].ZoneName);
+                Assert.Contains("100", Assert.Single(Ui.Messages));
+            });
+        }
+    }
+}
