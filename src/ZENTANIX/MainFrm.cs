@@ -2030,6 +2030,11 @@ namespace ZENTANIX
                 OpenWfm(typeof(WfmToneSet));
                 return;
             }
+            if (sender == this.menuBtnKey)
+            {
+                OpenWfm(typeof(WfmBtnSet));
+                return;
+            }
         }
 
         private void DisplayHelpDoc(string itemName)
@@ -2331,31 +2336,12 @@ namespace ZENTANIX
 
         #region FreqRange Change
 
+        /// <summary>
+        /// Loads and shows the default radio of the band in Com_FreqIndex, as New does.
+        /// </summary>
         public void FreqRangChange()
         {
-            SRadio radio = CurrRadio;
-            // Only Com_FreqIndex 3 picks its own file here. Every other index falls back to the
-            // general default. The tree is not rebuilt, and only listeners of ViewMng are
-            // notified.
-            string strFileName = Application.StartupPath + (m_CurrResType == "zh-CN" ? @"\def.dat" : @"\def2.dat");
-            if (Com_FreqIndex == 3)
-            {
-                strFileName = Application.StartupPath + (m_CurrResType == "zh-CN" ? @"\134def.dat" : @"\134def2.dat");
-            }
-            ExecResult result = CPSService.Service.LoadRadioDataFromFile(ref radio, ref strFileName);
-            radio.CheckNullContact();
-            if (result.Result)
-            {
-                ViewMng.GetInstance().DoChange(radio);
-            }
-            else
-            {
-                Glob.Print(result.Message);
-            }
-            // CurrRadio is replaced even when loading fails. On failure, radio holds whatever
-            // LoadRadioDataFromFile left in it.
-            CurrRadio = radio;
-            treeMenu.ExpandAll();
+            OpenNewClick(this, EventArgs.Empty);
         }
 
         #endregion

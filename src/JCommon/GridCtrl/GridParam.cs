@@ -92,7 +92,8 @@ namespace System.Windows.GridCtrl
         }
 
         /// <summary>
-        /// Pixels a header character takes. Each column is as wide as its header needs.
+        /// Pixels a header character takes. Each column is at least as wide as its header needs
+        /// and grows to fit its cells.
         /// </summary>
         public int ColumnPerCharWidth
         {
@@ -126,6 +127,7 @@ namespace System.Windows.GridCtrl
             m_View.AllowUserToAddRows = false;
             m_View.AllowUserToDeleteRows = false;
             m_View.RowHeadersWidth = 24;
+            m_View.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             foreach (DataShownGridColumn c in m_Columns)
             {
                 DataGridViewTextBoxColumn col = new DataGridViewTextBoxColumn();
@@ -169,7 +171,7 @@ namespace System.Windows.GridCtrl
         private void SetColumnWidth(int i)
         {
             string text = m_View.Columns[i].HeaderText ?? "";
-            m_View.Columns[i].Width = Math.Max(40, (text.Length + 2) * m_PerCharWidth);
+            m_View.Columns[i].MinimumWidth = Math.Max(40, (text.Length + 2) * m_PerCharWidth);
         }
 
         private void m_View_CellDoubleClick(object sender, DataGridViewCellEventArgs e)

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Runtime.InteropServices;
 using ZENTANIX.Pol;
 
@@ -12,6 +13,7 @@ namespace ZENTANIX.Dal
     {
         [field: MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constant.NAME_LEN)]
         public string Model { get; set; }
+        [TypeConverter(typeof(BandConverter))]
         public byte FreqRange { get; set; }
     }
 
