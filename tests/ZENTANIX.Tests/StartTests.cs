@@ -95,5 +95,60 @@ namespace ZENTANIX.Tests
                 Assert.Contains("100", Assert.Single(Ui.Messages));
             });
         }
+
+        [Fact]
+        public void ViewMenuHidesBarsAndWindowCloseAllClosesTheEditors()
+        {
+            MainFrm main = Ui.NewRadio();
+            Ui.Run(() =>
+            {
+                ToolStripMenuItem toolBar = Ui.Get<ToolStripMenuItem>(main, "toolBarToolStripMenuItem");
+                toolBar.PerformClick();
+                Assert.False(Ui.Get<ToolStrip>(main, "toolStrip").Visible);
+                toolBar.PerformClick();
+                Assert.True(Ui.Get<ToolStrip>(main, "toolStrip").Visible);
+                Ui.Get<ToolStripMenuItem>(main, "statusBarToolStripMenuItem").PerformClick();
+                Assert.False(Ui.Get<StatusStrip>(main, "statusStrip").Visible);
+                Ui.Get<ToolStripMenuItem>(main, "statusBarToolStripMenuItem").PerformClick();
+
+                Ui.Click(Ui.Node("nd2_Zn1"), MouseButtons.Left);
+                Ui.Click(Ui.Node("DmrBSSet"), MouseButtons.Left);
+                Assert.Equal(2, main.MdiChildren.Length);
+                Ui.Get<ToolStripMenuItem>(main, "closeAllToolStripMenuItem").PerformClick();
+                Assert.DoesNotContain(main.MdiChildren, f => f.Visible);
+            });
+        }
+
+        [Fact]
+        public void AboutShowsTheNameAndVersion()
+        {
+            MainFrm main = Ui.Main;
+            string shown = null;
+            Ui.Run(() =>
+            {
+                Ui.Answer<About>(f =>
+                {
+                    shown = Ui.Find<Label>(f).Text;
+                    f.Close();
+                });
+                Ui.Call(main, "aboutToolStripMenuItem_Click", null, EventArgs.Empty);
+            });
+            Assert.Contains(MainFrm.TYT_KEHU, shown);
+            Assert.Contains(Application.ProductVersion, shown);
+        }
+
+        [Fact]
+        public void PrintShowsTheMessageAndPutsItOnTheStatusBar()
+        {
+            MainFrm main = Ui.NewRadio();
+            Ui.Run(() =>
+            {
+                Glob.Print("boxed", false);
+                Assert.Equal("boxed", Assert.Single(Ui.Messages));
+                ToolStripStatusLabel status = Ui.Get<ToolStripStatusLabel>(main, "statusMsg");
+                Assert.Equal("boxed", status.Text);
+                Assert.Equal(System.Drawing.Color.Red, status.ForeColor);
+            });
+        }
     }
 }
