@@ -2073,6 +2073,13 @@ namespace ZENTANIX
             CurrRadio = radio;
             TreeNode tn = m_selEditZn.Parent;
             tn.Nodes.Remove(m_selEditZn);
+            // The zones after it are renumbered, so the zone branch is built again with the new
+            // numbers in its node names and tags (InitZones would show an empty zone 0 when none
+            // is left).
+            if (tn.Nodes.Count > 0)
+            {
+                InitZones(tn);
+            }
             m_znSumfrm.Visible = false;
         }
 
@@ -2442,13 +2449,14 @@ namespace ZENTANIX
 
 
         /// <summary>
-        /// Looks up the channel node by its built name. The result is null if no node matches.
+        /// Looks up the channel node by its exact built name ("1nd3_CH_1" must not find
+        /// "1nd3_CH_10"). The result is null if no node matches.
         /// </summary>
         public void SetSelectChannelNode(byte zoneNo, byte channelNo)
         {
             string name = GetCHNodeName(zoneNo, channelNo);
-            TreeNode nd = GetNode(name);
-            this.m_selEditCh = nd;
+            TreeNode[] nd = treeMenu.Nodes.Find(name, true);
+            this.m_selEditCh = nd.Length > 0 ? nd[0] : null;
         }
 
         /// <summary>
