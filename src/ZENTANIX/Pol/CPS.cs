@@ -1,4 +1,9 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Text;
 using ZENTANIX.Dal;
+using ZENTANIX.Pol.CpsCore;
+using ZENTANIX.Pol.RW;
 
 namespace ZENTANIX.Pol
 {
@@ -40,8 +45,17 @@ namespace ZENTANIX.Pol
         /// </summary>
         public static string ReadPwds(ExecResult exeResult, CPS_TYPE type)
         {
-            exeResult.Result = false;
-            return null;
+            string field = type == CPS_TYPE.Read ? "<ReadPwd>k__BackingField" : "<WritePwd>k__BackingField";
+            int addr = Marshal.OffsetOf(typeof(SRadio), "BasicSet").ToInt32() + Marshal.OffsetOf(typeof(SBasicSet), field).ToInt32();
+            byte[] data = RadioRW.Read(addr, Constant.PWD_LEN);
+            exeResult.Result = data != null;
+            if (data == null)
+            {
+                return null;
+            }
+            // The field holds the password's bytes up to the closing zero.
+            int len = Array.IndexOf(data, (byte)0);
+            return Encoding.Default.GetString(data, 0, len < 0 ? data.Length : len);
         }
     }
 
@@ -53,8 +67,9 @@ namespace ZENTANIX.Pol
         /// </summary>
         public string ReadCustomID(ExecResult exeResult)
         {
-            exeResult.Result = false;
-            return null;
+            string id = RadioRW.Identify();
+            exeResult.Result = id != null;
+            return id;
         }
 
         /// <summary>
@@ -62,6 +77,7 @@ namespace ZENTANIX.Pol
         /// </summary>
         public void ReleaseGResource()
         {
+            SerialLink.Close();
         }
     }
 }
