@@ -10,7 +10,7 @@ reporting ID as its custom ID.
 
 Request: 0x68, command, address (u32 LE), length (u16 LE), data (writes only), sum of the bytes
 before it (low 8 bits). Commands: I identify, R/W read/write the image, T/U read/write the tune
-block. Reply: 0x68, command, length (u16 LE), data, sum. A bad request gets no answer.
+block. Reply: 0x68, command, address, length (u16 LE), data, sum. A bad request gets no answer.
 """
 import os
 import signal
@@ -44,37 +44,42 @@ def main():
     signal.signal(signal.SIGTERM, stop)
     signal.signal(signal.SIGINT, stop)
 
-    def reply(cmd, data):
-        frame = bytes([0x68, cmd]) + struct.pack('<H', len(data)) + data
+    def reply(cmd, addr, data):
+        frame = bytes([0x68, cmd]) + struct.pack('<IH', addr, len(data)) + data
         os.write(master, frame + bytes([sum(frame) & 0xFF]))
+
+    def answer(cmd, addr, length, data):
+        base, end = (0, image_len) if cmd in b'IRW' else (image_len, len(mem))
+        at = base + addr
+        if at + length > end:
+            return False
+        if cmd == ord('I'):
+            reply(cmd, addr, radio_id)
+        elif cmd in b'RT':
+            reply(cmd, addr, bytes(mem[at:at + length]))
+        else:
+            mem[at:at + length] = data
+            with open(memfile, 'r+b') as f:
+                f.seek(at)
+                f.write(data)
+            reply(cmd, addr, b'')
+        return True
 
     buf = b''
     while True:
         buf += os.read(master, 4096)
-        while buf and buf[0] != 0x68:
-            buf = buf[1:]
-        if len(buf) < 8:
-            continue
-        cmd = buf[1]
-        addr, length = struct.unpack('<IH', buf[2:8])
-        size = 8 + (length if cmd in b'WU' else 0) + 1
-        if len(buf) < size:
-            continue
-        frame, buf = buf[:size], buf[size:]
-        base, end = (0, image_len) if cmd in b'IRW' else (image_len, len(mem))
-        if frame[-1] != sum(frame[:-1]) & 0xFF or base + addr + length > end:
-            continue
-        at = base + addr
-        if cmd == ord('I'):
-            reply(cmd, radio_id)
-        elif cmd in b'RT':
-            reply(cmd, bytes(mem[at:at + length]))
-        elif cmd in b'WU':
-            mem[at:at + length] = frame[8:-1]
-            with open(memfile, 'r+b') as f:
-                f.seek(at)
-                f.write(frame[8:-1])
-            reply(cmd, b'')
+        # Every whole request in the buffer is answered; a byte that starts none is dropped.
+        while len(buf) >= 8:
+            cmd = buf[1]
+            addr, length = struct.unpack('<IH', buf[2:8])
+            size = 9 + (length if cmd in b'WU' else 0)
+            if buf[0] == 0x68 and cmd in b'IRWTU' and len(buf) < size:
+                break
+            if buf[0] == 0x68 and cmd in b'IRWTU' and buf[size - 1] == sum(buf[:size - 1]) & 0xFF \
+                    and answer(cmd, addr, length, buf[8:size - 1]):
+                buf = buf[size:]
+            else:
+                buf = buf[1:]
 
 
 main()

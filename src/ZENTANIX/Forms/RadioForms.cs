@@ -81,6 +81,22 @@ namespace ZENTANIX
             m_Type = type;
         }
 
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            // The title set after construction gives a caption; the bar keeps its full height.
+            ClientSize = new Size(360, 50);
+        }
+
+        /// <summary>
+        /// The dialog closes only when the transfer has ended.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            e.Cancel = OperateResult == null;
+            base.OnFormClosing(e);
+        }
+
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);

@@ -37,10 +37,25 @@ namespace ZENTANIX.Pol.CpsCore
         }
 
         /// <summary>
-        /// Sends the bytes and reads count bytes back, each read waiting at most Timeout. Any
-        /// failure (no port, no answer) closes the port, so the next call opens it again.
+        /// Reads exactly count bytes, each read waiting at most Timeout.
         /// </summary>
-        public static byte[] Exchange(byte[] request, Func<byte[], int> replyLength)
+        public delegate byte[] ReadBytes(int count);
+
+        /// <summary>
+        /// Sends the request, then lets readReply read the reply. Null when there is no port or
+        /// no answer. A port left open from before (a radio since replugged) is opened again once.
+        /// </summary>
+        public static byte[] Exchange(byte[] request, Func<ReadBytes, byte[]> readReply)
+        {
+            bool wasOpen = s_Port != null;
+            byte[] reply = TryExchange(request, readReply);
+            return reply == null && wasOpen ? TryExchange(request, readReply) : reply;
+        }
+
+        /// <summary>
+        /// Any failure closes the port, so the next call opens it again.
+        /// </summary>
+        private static byte[] TryExchange(byte[] request, Func<ReadBytes, byte[]> readReply)
         {
             try
             {
@@ -54,24 +69,23 @@ namespace ZENTANIX.Pol.CpsCore
                 s_Port.WriteTimeout = Timeout;
                 s_Port.DiscardInBuffer();
                 s_Port.Write(request, 0, request.Length);
-                byte[] reply = new byte[0];
-                int len;
-                while ((len = replyLength(reply)) > reply.Length)
-                {
-                    int had = reply.Length;
-                    Array.Resize(ref reply, len);
-                    while (had < len)
-                    {
-                        had += s_Port.Read(reply, had, len - had);
-                    }
-                }
-                return reply;
+                return readReply(ReadExact);
             }
             catch (Exception)
             {
                 Close();
                 return null;
             }
+        }
+
+        private static byte[] ReadExact(int count)
+        {
+            byte[] bytes = new byte[count];
+            for (int had = 0; had < count; )
+            {
+                had += s_Port.Read(bytes, had, count - had);
+            }
+            return bytes;
         }
 
         public static void Close()

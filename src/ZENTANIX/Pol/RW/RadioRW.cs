@@ -7,8 +7,8 @@ namespace ZENTANIX.Pol.RW
     /// <summary>
     /// The radio's requests. Request: 0x68, command, address (u32 LE), length (u16 LE), data
     /// (writes only), the low 8 bits of the sum of the bytes before it. Reply: 0x68, the same
-    /// command, length (u16 LE), data, sum. Commands: I identify (data: the custom ID), R/W read
-    /// and write the memory image, T/U read and write the power tune block.
+    /// command and address, length (u16 LE), data, sum. Commands: I identify (data: the custom
+    /// ID), R/W read and write the memory image, T/U read and write the power tune block.
     /// </summary>
     public static class RadioRW
     {
@@ -20,7 +20,7 @@ namespace ZENTANIX.Pol.RW
         public const int TUNE_LEN = 16;
 
         /// <summary>
-        /// The data of the reply, null when the radio does not answer or answers wrongly.
+        /// The data of the reply, null when the radio does not answer it in time.
         /// </summary>
         public static byte[] Request(char cmd, int addr, int len, byte[] data)
         {
@@ -35,15 +35,39 @@ namespace ZENTANIX.Pol.RW
                 data.CopyTo(req, 8);
             }
             req[req.Length - 1] = Sum(req, req.Length - 1);
-            // The reply's length is known once its 4-byte head is in.
-            byte[] reply = SerialLink.Exchange(req, r => r.Length < 4 ? 4 : 5 + BitConverter.ToUInt16(r, 2));
-            if (reply == null || reply[0] != HEAD || reply[1] != (byte)cmd || reply[reply.Length - 1] != Sum(reply, reply.Length - 1))
+            return SerialLink.Exchange(req, read => ReadReply(read, req));
+        }
+
+        /// <summary>
+        /// The data of the reply to the request. A late reply to an earlier request (another
+        /// command or address) and bytes out of step are skipped.
+        /// </summary>
+        private static byte[] ReadReply(SerialLink.ReadBytes read, byte[] req)
+        {
+            while (true)
             {
-                return null;
+                byte[] frame = read(1);
+                if (frame[0] != HEAD)
+                {
+                    continue;
+                }
+                frame = Join(frame, read(7));
+                frame = Join(frame, read(BitConverter.ToUInt16(frame, 6) + 1));
+                if (frame[frame.Length - 1] == Sum(frame, frame.Length - 1) && frame[1] == req[1] && BitConverter.ToInt32(frame, 2) == BitConverter.ToInt32(req, 2))
+                {
+                    byte[] data = new byte[frame.Length - 9];
+                    Array.Copy(frame, 8, data, 0, data.Length);
+                    return data;
+                }
             }
-            byte[] result = new byte[reply.Length - 5];
-            Array.Copy(reply, 4, result, 0, result.Length);
-            return result;
+        }
+
+        private static byte[] Join(byte[] a, byte[] b)
+        {
+            byte[] all = new byte[a.Length + b.Length];
+            a.CopyTo(all, 0);
+            b.CopyTo(all, a.Length);
+            return all;
         }
 
         public static string Identify()
