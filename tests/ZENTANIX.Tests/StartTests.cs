@@ -113,7 +113,7 @@ namespace ZENTANIX.Tests
 
                 Ui.Click(Ui.Node("nd2_Zn1"), MouseButtons.Left);
                 Ui.Click(Ui.Node("DmrBSSet"), MouseButtons.Left);
-                Assert.Equal(2, main.MdiChildren.Length);
+                Assert.Equal(2, Array.FindAll(main.MdiChildren, f => f.Visible).Length);
                 Ui.Get<ToolStripMenuItem>(main, "closeAllToolStripMenuItem").PerformClick();
                 Assert.DoesNotContain(main.MdiChildren, f => f.Visible);
             });
