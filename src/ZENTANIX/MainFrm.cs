@@ -446,6 +446,10 @@ namespace ZENTANIX
                     f.StartPosition = FormStartPosition.Manual;
                     f.SetBounds(0, 0, f.Width, f.Height);
                     f.Show();
+                    // Mono may leave the editor behind the other children on screen; sending it
+                    // back first makes BringToFront restack it.
+                    f.SendToBack();
+                    f.BringToFront();
                 }
             }
             catch (Exception ex)
@@ -1411,9 +1415,8 @@ namespace ZENTANIX
                 // OpenNewClick and FreqRangChange.
                 Com_FreqIndex = (int)radio.Device.FreqRange;
                 Glob.SetFreqType(frerangeType);
-                // Only the digital contact branch is rebuilt here. The analog branch is never
-                // filled by DisplayRadio.
                 InitContacts(GetNode("DigContact"), (int)EmContactProp.DigGroup, ChannelType.Digital);
+                InitContacts(GetNode("AnaContact"), (int)EmContactProp.AnalogGroup, ChannelType.Analog);
                 this.InitScanList(GetNode("ScanRoot"));
                 this.InitAlarmSys(GetNode("AlarmSys"));
                 this.InitGroupList(GetNode("DigGroupList"));
@@ -1691,9 +1694,9 @@ namespace ZENTANIX
                 return;
             }
             SAlarmSys aSys = new SAlarmSys(validUrgAlarmCount + 1);
-            CurrRadio.AddAlarmSys(aSys);
             // The localized "UI_UrgSystem" text replaces the "Sys" part of the default name.
             aSys.SysName = Glob.GetString("UI_UrgSystem") + aSys.SysName.Replace("Sys", "");
+            CurrRadio.AddAlarmSys(aSys);
             TreeNode t = new TreeNode(aSys.SysName);
             t.Name = "nd2_AlaSys_" + aSys.GetAlarmAndID(EmAlarmAndID.MDC);
             t.Tag = aSys;
