@@ -763,7 +763,7 @@ namespace ZENTANIX
                     // node whose tag is neither type throws, and the outer catch reports it.
                     if (tag is SAnalogChannel)
                     {
-                        m_Alafrm.CloseCurrentData();
+                        m_Anafrm.CloseCurrentData();
                         tag = (SAnalogChannel)tag;
                         OpenWfm(typeof(WfmAnalog), tag);
                     }
