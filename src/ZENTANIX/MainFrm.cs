@@ -476,6 +476,7 @@ namespace ZENTANIX
                     chn.ChannelNo = dChn.ChannelNo;
 
                     m_selEditCh.Tag = (SAnalogChannel)chn;
+                    m_selEditCh.Text = chn.ChannelAlias;
                     // StoreChannel receives the raw struct bytes and overwrites the old channel in
                     // the zone. The zone is then saved back into the radio at the end of the
                     // method.
@@ -499,6 +500,7 @@ namespace ZENTANIX
                 newCh.ChannelNo = aChn.ChannelNo;
 
                 m_selEditCh.Tag = (SDigitalChannel)newCh;
+                m_selEditCh.Text = newCh.ChannelAlias;
                 zone.StoreChannel(BytesConverter.StructToBytes(newCh));
 
                 m_Anafrm.CloseCurrentData();
@@ -516,6 +518,7 @@ namespace ZENTANIX
             // SZone is a value type, so the changed zone has to be stored into m_Radio or the mode
             // change is lost.
             m_Radio.StoreZone(zone);
+            Glob.m_ZoneMnt.DoChange(zone);
         }
 
         private void frm_SizeChanged(object sender, EventArgs e)
