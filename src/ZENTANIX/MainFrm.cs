@@ -1842,8 +1842,9 @@ namespace ZENTANIX
         {
             try
             {
+                // Closing the main window ends Application.Run. Application.Exit here would raise
+                // this FormClosing again under Mono, without end.
                 this.CloseAllToolStripMenuItem_Click(sender, EventArgs.Empty);
-                Application.Exit();
             }
             catch (Exception)
             {
@@ -2092,6 +2093,9 @@ namespace ZENTANIX
                 InitZones(tn);
             }
             m_znSumfrm.Visible = false;
+            // The channel editors let go of a channel whose node has left the tree.
+            Glob.m_AnalChaMnt.DoChange(null);
+            Glob.m_DiglChaMnt.DoChange(null);
         }
 
         private void UpdateTreeResString(string resType)

@@ -107,12 +107,14 @@ namespace ZENTANIX.Tests
                 Assert.Equal(new[] { "Zone2", "Third", "" }, MainFrm.CurrRadio.ZoneList.Zones.Take(3).Select(z => z.ZoneName));
                 Assert.Equal("1:AnaCH1", Names(1));
                 Assert.Single(root.Nodes[0].Nodes);
+                Assert.True(Ui.Get<WfmAnalog>(main, "m_Anafrm").Visible);
                 for (int i = 0; i < 2; i++)
                 {
                     RightClick(root.Nodes[0]);
                     Menu(main, "delZoneToolStripMenuItem_Click");
                 }
                 Assert.Empty(root.Nodes);
+                Assert.False(Ui.Get<WfmAnalog>(main, "m_Anafrm").Visible);
             });
         }
 
