@@ -16,33 +16,27 @@ namespace ZENTANIX
     /// Picks the serial port the radio is reached through: one the system names, or a device path
     /// typed in. OK saves it in setting.ini.
     /// </summary>
-    public class SetComm : Form
+    public class SetComm : FieldDialog
     {
         private ComboBox m_cmbPort;
 
         public SetComm()
+            : this(new ComboBox { DropDownStyle = ComboBoxStyle.DropDown })
         {
-            Text = Glob.GetString("UI_SerialPort");
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = MinimizeBox = false;
-            ClientSize = new Size(300, 90);
-            Label lbl = new Label { Text = Glob.GetString("UI_Port"), Location = new Point(12, 15), AutoSize = true };
-            m_cmbPort = new ComboBox { Location = new Point(100, 12), Width = 185, DropDownStyle = ComboBoxStyle.DropDown };
-            m_cmbPort.Items.AddRange(SerialPort.GetPortNames());
-            m_cmbPort.Text = SerialLink.PortName;
-            Button ok = new Button { Text = Glob.GetString("UI_OK"), Location = new Point(120, 52) };
-            Button cancel = new Button { Text = Glob.GetString("UI_Cancel"), Location = new Point(210, 52), DialogResult = DialogResult.Cancel };
-            ok.Click += new EventHandler(ok_Click);
-            Controls.AddRange(new Control[] { lbl, m_cmbPort, ok, cancel });
-            AcceptButton = ok;
-            CancelButton = cancel;
         }
 
-        private void ok_Click(object sender, EventArgs e)
+        private SetComm(ComboBox port)
+            : base(Glob.GetString("UI_SerialPort"), "UI_Port", port)
+        {
+            m_cmbPort = port;
+            m_cmbPort.Items.AddRange(SerialPort.GetPortNames());
+            m_cmbPort.Text = SerialLink.PortName;
+        }
+
+        protected override bool Accept()
         {
             IniHelper.WriteIniKey("System", SerialLink.INI_KEY, m_cmbPort.Text.Trim());
-            DialogResult = DialogResult.OK;
+            return true;
         }
     }
 
@@ -150,33 +144,27 @@ namespace ZENTANIX
     /// <summary>
     /// Asks for the radio's password.
     /// </summary>
-    public class WfmPwdInput : Form
+    public class WfmPwdInput : FieldDialog
     {
         private TextBox m_txtPwd;
 
         public WfmPwdInput()
+            : this(new TextBox { PasswordChar = '*', MaxLength = Constant.PWD_LEN })
         {
-            Text = Glob.GetString("UI_Password");
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = MinimizeBox = false;
-            ClientSize = new Size(300, 90);
-            Label lbl = new Label { Text = Glob.GetString("UI_Password"), Location = new Point(12, 15), AutoSize = true };
-            m_txtPwd = new TextBox { Location = new Point(100, 12), Width = 185, PasswordChar = '*', MaxLength = Constant.PWD_LEN };
-            Button ok = new Button { Text = Glob.GetString("UI_OK"), Location = new Point(120, 52) };
-            Button cancel = new Button { Text = Glob.GetString("UI_Cancel"), Location = new Point(210, 52), DialogResult = DialogResult.Cancel };
-            ok.Click += new EventHandler(ok_Click);
-            Controls.AddRange(new Control[] { lbl, m_txtPwd, ok, cancel });
-            AcceptButton = ok;
-            CancelButton = cancel;
+        }
+
+        private WfmPwdInput(TextBox pwd)
+            : base(Glob.GetString("UI_Password"), "UI_Password", pwd)
+        {
+            m_txtPwd = pwd;
         }
 
         public string PwdResut { get; private set; }
 
-        private void ok_Click(object sender, EventArgs e)
+        protected override bool Accept()
         {
             PwdResut = m_txtPwd.Text;
-            DialogResult = DialogResult.OK;
+            return true;
         }
     }
 
