@@ -538,7 +538,11 @@ namespace ZENTANIX
         void m_Digfrm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Closing the digital editor is cancelled and the window is only hidden, so the single
-            // instance stays usable.
+            // instance stays usable; when the main window closes, it closes with it.
+            if (e.CloseReason == CloseReason.MdiFormClosing)
+            {
+                return;
+            }
             e.Cancel = true;
             m_Digfrm.Visible = false;
         }
@@ -546,7 +550,11 @@ namespace ZENTANIX
         void m_Anafrm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // This is the shared close handler for the cached editors. It hides instead of closing
-            // and flags WfmBase forms as hidden.
+            // and flags WfmBase forms as hidden, except when the main window closes.
+            if (e.CloseReason == CloseReason.MdiFormClosing)
+            {
+                return;
+            }
             e.Cancel = true;
 
             if (sender is Form)

@@ -134,7 +134,7 @@ namespace ZENTANIX.Tests
                 Ui.Call(main, "aboutToolStripMenuItem_Click", null, EventArgs.Empty);
             });
             Assert.Contains(MainFrm.TYT_KEHU, shown);
-            Assert.Contains(Application.ProductVersion, shown);
+            Assert.EndsWith(" " + typeof(MainFrm).Assembly.GetName().Version.ToString(3), shown);
         }
 
         [Fact]
@@ -148,6 +148,40 @@ namespace ZENTANIX.Tests
                 ToolStripStatusLabel status = Ui.Get<ToolStripStatusLabel>(main, "statusMsg");
                 Assert.Equal("boxed", status.Text);
                 Assert.Equal(System.Drawing.Color.Red, status.ForeColor);
+            });
+        }
+
+        [Fact]
+        public void NewAndExitWithAChannelEditorOpen()
+        {
+            MainFrm main = Ui.NewRadio();
+            Ui.Run(() =>
+            {
+                Ui.Click(Ui.Node("nd2_Zn1"), MouseButtons.Left);
+                Ui.Click(Ui.Node("nd2_Zn1").Nodes[0], MouseButtons.Left);
+                Form editor = Ui.Get<Form>(main, "m_Anafrm");
+                TextBox alias = (TextBox)editor.Controls["GR_CHName"];
+                alias.Text = "EditA";
+                Ui.Call(editor, "Commit", alias);
+                Ui.Get<ToolStripItem>(main, "toolStripSplitButton1").PerformClick();
+                Assert.False(editor.Visible);
+                alias.Text = "EditB";
+                Ui.Call(editor, "Commit", alias);
+                Assert.Equal("Analog1", Ui.Node("nd2_Zn1").Nodes[0].Text);
+                Assert.Equal("Analog1", Glob.ConvertToAnaChannel(MainFrm.CurrRadio.ZoneList.Zones[0].Channels[0].ChanDatas).ChannelAlias);
+
+                // Exit: the hidden editors do not cancel the main window's close. The test's own
+                // handler, after MainFrm's, keeps the window for the other tests.
+                bool cancelled = true;
+                FormClosingEventHandler keep = (s, e) =>
+                {
+                    cancelled = e.Cancel;
+                    e.Cancel = true;
+                };
+                main.FormClosing += keep;
+                main.Close();
+                main.FormClosing -= keep;
+                Assert.False(cancelled);
             });
         }
     }

@@ -57,6 +57,12 @@ namespace ZENTANIX
             m_txtTx = AddText("GR_TxFreq");
             ApplyTexts();
             deleted.ViewElementChanged += new EventHandler<ViewElementChangedEventArgs>(Deleted_ViewElementChanged);
+            // A radio loaded or read replaces the one whose channel is shown.
+            ViewMng.GetInstance().ViewElementChanged += delegate
+            {
+                CloseCurrentData();
+                Hide();
+            };
             Glob.m_LangMnt.ViewElementChanged += delegate
             {
                 ApplyTexts();
