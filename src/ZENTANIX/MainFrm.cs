@@ -1597,6 +1597,7 @@ namespace ZENTANIX
                         break;
                     }
                 }
+                Glob.m_ZoneMnt.DoChange(z);
             }
         }
 
@@ -1661,6 +1662,7 @@ namespace ZENTANIX
 
             // selZn is a copy, and the changed zone is stored back in the tag of the zone node.
             m_selEditZn.Tag = selZn;
+            Glob.m_ZoneMnt.DoChange(selZn);
             return;
         }
 
@@ -2356,7 +2358,7 @@ namespace ZENTANIX
                 m_selEditZn.Expand();
                 OpenWfm(typeof(WfmDigit), ch);
             }
-
+            Glob.m_ZoneMnt.DoChange(selZn);
         }
 
         #region FreqRange Change

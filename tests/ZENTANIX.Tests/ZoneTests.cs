@@ -166,6 +166,7 @@ namespace ZENTANIX.Tests
             Ui.Run(() =>
             {
                 TreeNode zone = Ui.Node("nd2_Zn1");
+                WfmZoneSummary sum = Summary(main);
                 RightClick(zone);
                 Menu(main, "RghtmenuZnToolStripMenuItem_Click", "addDigitToolStripMenuItem");
                 RightClick(zone.Nodes[0]);
@@ -173,6 +174,11 @@ namespace ZENTANIX.Tests
                 RightClick(zone);
                 Menu(main, "pasteOneToolStripMenuItem_Click");
                 Assert.Equal("1:Analog1 2:Digital2 3:DigCH3 4:AnaCH4", Names(1));
+                // The open summary follows the tree's adds, pastes and renames.
+                AnswerZone("Renamed");
+                Menu(main, "renameZoneToolStripMenuItem_Click");
+                Assert.Equal(4, Rows(sum).Count);
+                Assert.Equal("Renamed", Ui.Find<TextBox>(sum).Text);
                 // The pasted copy keeps every setting after the number and the name.
                 SChannel[] chs = MainFrm.CurrRadio.ZoneList.Zones[0].Channels;
                 Assert.Equal(chs[0].ChanDatas.Skip(18), chs[3].ChanDatas.Skip(18));
