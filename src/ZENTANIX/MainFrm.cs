@@ -2139,7 +2139,8 @@ namespace ZENTANIX
             var parentNode = m_selEditNd.Parent;
             if (m_selEditNd.Tag is SAlarmSys)
             {
-                radio = radio.DelUrgAlarm(((SAlarmSys)m_selEditNd.Tag).GetAlarmAndID(EmAlarmAndID.MDC));
+                // By position, as the editor stores it: MDC IDs may repeat.
+                radio = radio.DelUrgAlarm(m_selEditNd.Index + 1);
                 m_Alafrm.Visible = false;
                 parentNode.Nodes.Remove(m_selEditNd);
                 CurrRadio = radio;
@@ -2185,6 +2186,13 @@ namespace ZENTANIX
                     }
                 }
                 Glob.m_GrpListMnt.DoChange(null);
+            }
+            // The digital channels' list numbers have followed the compacted lists: the channel
+            // nodes are built again from the radio and the digital editor lets go of its copy.
+            if (!(m_selEditNd.Tag is SScan))
+            {
+                InitZones(GetZoneRT());
+                Glob.m_DiglChaMnt.DoChange(null);
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -206,6 +207,54 @@ namespace ZENTANIX.Tests
                 }
                 Menu(Ui.Node("PTTCode"), "addPttTempToolStripMenuItem1");
                 Assert.Equal(Glob.GetString("WM_MaxPttCode"), Assert.Single(Ui.Messages));
+            });
+        }
+
+        [Fact]
+        public void DeletesLeaveTheOtherItemsAndTheChannelsPointingAsBefore()
+        {
+            MainFrm main = Ui.NewRadio();
+            Ui.Run(() =>
+            {
+                TreeNode alarms = Ui.Node("AlarmSys");
+                TreeNode groups = Ui.Node("DigGroupList");
+                for (int i = 0; i < 3; i++)
+                {
+                    Menu(alarms, "AddUrgSysToolStripMenuItem");
+                    Menu(groups, "addDigGrpListToolStripMenuItem");
+                }
+                Menu(Ui.Node("DigContact"), "AddDigPcallPToolStripMenuItem");
+                Menu(Ui.Node("DigContact"), "AddDigPcallPToolStripMenuItem");
+                CheckedListBox members = Ui.Get<CheckedListBox>(Ui.Get<WfmGroupList>(main, "m_grpfrm"), "m_lstMembers");
+                Ui.Click(groups.Nodes[2], MouseButtons.Left);
+                for (int i = 0; i < 3; i++)
+                {
+                    members.SetItemChecked(i, true);
+                }
+                Ui.Click(Ui.Node("nd2_Zn1"), MouseButtons.Left);
+                Ui.Click(Ui.Node("nd2_Zn1").Nodes[1], MouseButtons.Left);
+                WfmDigit dig = Ui.Get<WfmDigit>(main, "m_Digfrm");
+                Glob.Comb.SelectValue((ComboBox)dig.Controls["GR_UrgSys"], 3);
+                Glob.Comb.SelectValue((ComboBox)dig.Controls["GR_GroupList"], 3);
+                Func<SDigitalChannel> digital2 = () => Glob.ConvertToDigChannel(MainFrm.CurrRadio.ZoneList.Zones[0].Channels[1].ChanDatas);
+
+                // A deleted contact leaves the group lists; the members after it move up.
+                Menu(Ui.Node("nd2_ContMan2"), "delContactMenuItem");
+                Assert.Equal(new ushort[] { 1, 3, 0 }, MainFrm.CurrRadio.Groups[2].Members.Take(3));
+
+                // The system clicked is deleted, though a new one takes an MDC ID in use.
+                Delete(alarms.Nodes[0]);
+                Menu(alarms, "AddUrgSysToolStripMenuItem");
+                Ui.Get<TextBox>(Ui.Get<WfmUgrAlarm>(main, "m_Alafrm"), "m_txtName").Text = "NewOne";
+                Delete(alarms.Nodes[2]);
+                Assert.Equal(alarms.Nodes.Cast<TreeNode>().Select(n => n.Text), MainFrm.CurrRadio.AlarmSys.Take(MainFrm.CurrRadio.GetValidUrgAlarmCount()).Select(a => a.SysName));
+                Assert.Equal(2, digital2().UrgencySys);
+
+                // Channels follow the compacted group lists; the deleted list's channels point at none.
+                Delete(groups.Nodes[0]);
+                Assert.Equal(2, digital2().GetSQLAlarm(EmDigGCallAndAlarm.GCallIndex));
+                Delete(groups.Nodes[1]);
+                Assert.Equal(0, digital2().GetSQLAlarm(EmDigGCallAndAlarm.GCallIndex));
             });
         }
     }

@@ -325,7 +325,7 @@ namespace ZENTANIX.Dal
 
         /// <summary>
         /// Removes the contact with the CttIndex; the contacts after it move up and keep their
-        /// CttIndex.
+        /// CttIndex. The contact also leaves every group list, whose members after it move up.
         /// </summary>
         public void DelContact(int cttIndex)
         {
@@ -341,6 +341,15 @@ namespace ZENTANIX.Dal
             }
             Array.Copy(ContactList, i + 1, ContactList, i, n - i - 1);
             ContactList[n - 1] = new SContact();
+            foreach (SGroup g in Groups)
+            {
+                int k = Array.IndexOf(g.Members, (ushort)cttIndex);
+                if (k >= 0)
+                {
+                    Array.Copy(g.Members, k + 1, g.Members, k, g.Members.Length - k - 1);
+                    g.Members[g.Members.Length - 1] = 0;
+                }
+            }
         }
 
         public int GetValidUrgAlarmCount()
@@ -377,17 +386,18 @@ namespace ZENTANIX.Dal
         /// <summary>
         /// Removes the first alarm system with the MDC ID; the ones after it move up.
         /// </summary>
-        public SRadio DelUrgAlarm(int mdcId)
+        /// <summary>
+        /// Removes the alarm system at the position (from 1); the systems after it move up, and
+        /// the digital channels' UrgencySys follow them.
+        /// </summary>
+        public SRadio DelUrgAlarm(int no)
         {
             int n = GetValidUrgAlarmCount();
-            for (int i = 0; i < n; i++)
+            if (no >= 1 && no <= n)
             {
-                if (AlarmSys[i].MdcID == mdcId)
-                {
-                    Array.Copy(AlarmSys, i + 1, AlarmSys, i, n - i - 1);
-                    AlarmSys[n - 1] = new SAlarmSys();
-                    break;
-                }
+                Array.Copy(AlarmSys, no, AlarmSys, no - 1, n - no);
+                AlarmSys[n - 1] = new SAlarmSys();
+                FollowDeletedList(no, false);
             }
             return this;
         }
@@ -428,7 +438,7 @@ namespace ZENTANIX.Dal
 
         /// <summary>
         /// Removes the group list at the position (from 1) among the first count lists; the
-        /// lists after it move up.
+        /// lists after it move up, and the digital channels' group list numbers follow them.
         /// </summary>
         public SRadio DelGroupListNew(int no, int count)
         {
@@ -436,8 +446,39 @@ namespace ZENTANIX.Dal
             {
                 Array.Copy(Groups, no, Groups, no - 1, count - no);
                 Groups[count - 1] = EmptyGroup();
+                FollowDeletedList(no, true);
             }
             return this;
+        }
+
+        /// <summary>
+        /// After the group list (or alarm system) at the position no has gone, a digital channel
+        /// that pointed at it points at none (0), and one that pointed after it keeps its list.
+        /// </summary>
+        private void FollowDeletedList(int no, bool groupList)
+        {
+            foreach (SZone z in ZoneList.Zones)
+            {
+                foreach (SChannel c in z.Channels)
+                {
+                    if (c.IsEmpty() || c.GetChannelType() != ChannelType.Digital)
+                    {
+                        continue;
+                    }
+                    SDigitalChannel d = (SDigitalChannel)BytesConverter.BytesToStuct(c.ChanDatas, typeof(SDigitalChannel));
+                    int v = groupList ? d.GetSQLAlarm(EmDigGCallAndAlarm.GCallIndex) : d.UrgencySys;
+                    v = v == no ? 0 : (v > no ? v - 1 : v);
+                    if (groupList)
+                    {
+                        d.SetGCallAlarm(EmDigGCallAndAlarm.GCallIndex, (byte)v);
+                    }
+                    else
+                    {
+                        d.UrgencySys = (byte)v;
+                    }
+                    Array.Copy(BytesConverter.StructToBytes(d), c.ChanDatas, Constant.CHANNEL_SIZE);
+                }
+            }
         }
 
         public int GetValidPttTempCount()
