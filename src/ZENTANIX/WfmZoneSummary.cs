@@ -568,7 +568,7 @@ namespace ZENTANIX
                 return;
             }
             NPOI.XSSF.UserModel.XSSFWorkbook book = new NPOI.XSSF.UserModel.XSSFWorkbook();
-            NPOI.SS.UserModel.ISheet sheet = book.CreateSheet(m_zn.ZoneName);
+            NPOI.SS.UserModel.ISheet sheet = book.CreateSheet(NPOI.SS.Util.WorkbookUtil.CreateSafeSheetName(m_zn.ZoneName));
             GetGridTitle();
             NPOI.SS.UserModel.IRow head = sheet.CreateRow(0);
             for (int j = 0; j < columnsCount; j++)

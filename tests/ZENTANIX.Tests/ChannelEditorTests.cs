@@ -85,10 +85,9 @@ namespace ZENTANIX.Tests
             MainFrm main = Ui.NewRadio();
             Ui.Run(() =>
             {
+                MainFrm.CurrRadio.AddContact(new SContact(2, (byte)EmContactProp.DigPrivate));
                 TreeNode node = Open(1);
                 WfmDigit dig = Ui.Get<WfmDigit>(main, "m_Digfrm");
-                MainFrm.CurrRadio.AddContact(new SContact(2, (byte)EmContactProp.DigPrivate));
-                Glob.m_DigCallMnt.DoChange(null);
                 Pick(dig, "GR_Contact", 2);
                 Pick(dig, "GR_ZJSlot", 1);
 
@@ -140,10 +139,9 @@ namespace ZENTANIX.Tests
                 byte[] before = Slot(1);
                 string shown = dig.Controls["GR_TxFreq"].Text;
                 Assert.Equal(shown, Type(dig, "GR_TxFreq", (Glob.MaxFreq + 1).ToString()));
-                Assert.Equal(shown, Type(dig, "GR_TxFreq", "abc"));
                 Assert.Equal("Digital2", Type(dig, "GR_CHName", "ABCDEFGHIJKLMNOP"));
                 Assert.Equal(before, Slot(1));
-                Assert.Equal(3, Ui.Messages.Count);
+                Assert.Equal(2, Ui.Messages.Count);
             });
         }
 

@@ -14,7 +14,7 @@ namespace ZENTANIX.Tests
             Ui.Run(() =>
             {
                 WfmZoneSummary sum = Ui.Get<WfmZoneSummary>(main, "m_znSumfrm");
-                foreach (string lang in new[] { "zh-CN", "en-US", "zh-CN" })
+                foreach (string lang in new[] { "zh-CN", "en-US" })
                 {
                     bool zh = lang == "zh-CN";
                     Ui.Call(main, "chsToolStripMenuItem_Click", Ui.Get<ToolStripMenuItem>(main, zh ? "chsToolStripMenuItem" : "englishToolStripMenuItem"), EventArgs.Empty);
@@ -25,7 +25,6 @@ namespace ZENTANIX.Tests
                     Assert.Equal(zh ? "区域信息" : "Zone Summary", sum.Text);
                     Assert.Equal(zh ? "区域1" : "Zone1", MainFrm.CurrRadio.ZoneList.Zones[0].ZoneName);
                 }
-                Ui.Call(main, "chsToolStripMenuItem_Click", Ui.Get<ToolStripMenuItem>(main, "englishToolStripMenuItem"), EventArgs.Empty);
             });
         }
     }

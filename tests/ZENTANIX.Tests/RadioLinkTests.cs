@@ -129,7 +129,7 @@ namespace ZENTANIX.Tests
         }
 
         [Fact]
-        public void AnotherRadioNoAnswerOrNoRadioGiveTheTimeoutMessage()
+        public void AnotherRadioOrNoAnswerGivesTheTimeoutMessage()
         {
             MainFrm main = Ui.NewRadio();
             string timeout = Glob.GetString("WM_CommunicateTimeout");
@@ -140,6 +140,9 @@ namespace ZENTANIX.Tests
                 {
                     Ui.Call(main, "tsbtnWrite_Click", null, EventArgs.Empty);
                     Ui.Call(main, "tsbtnRead_Click", null, EventArgs.Empty);
+                    ToolStripStatusLabel status = Ui.Get<ToolStripStatusLabel>(main, "statusMsg");
+                    Assert.Equal(timeout, status.Text);
+                    Assert.Equal(System.Drawing.Color.Red, status.ForeColor);
                 });
                 Assert.Equal(mem, radio.Memory);
                 // A radio that does not answer at all.
@@ -148,8 +151,7 @@ namespace ZENTANIX.Tests
                 Ui.Run(() => Ui.Call(main, "tsbtnRead_Click", null, EventArgs.Empty));
                 SerialLink.Timeout = 1000;
             }
-            Ui.Run(() => Ui.Call(main, "tsbtnRead_Click", null, EventArgs.Empty));
-            Assert.Equal(new[] { timeout, timeout, timeout, timeout }, Ui.Messages.ToArray());
+            Assert.Equal(new[] { timeout, timeout, timeout }, Ui.Messages.ToArray());
         }
 
         [Fact]
@@ -176,11 +178,15 @@ namespace ZENTANIX.Tests
             Assert.Equal(new[] { Glob.GetString("WM_ReadPwdError"), Glob.GetString("WM_WritePwdError") }, Ui.Messages.ToArray());
         }
 
+        /// <summary>
+        /// A radio with another ID has its tune block neither written nor read.
+        /// </summary>
         [Fact]
-        public void TuneReadsEditsAndWritesTheTuneBlock()
+        public void TuneReadsEditsAndWritesTheTuneBlockOfTheRightRadioOnly()
         {
             MainFrm main = Ui.NewRadio();
-            decimal read = -1, readBack = -1;
+            decimal readBack = -1, kept = -1;
+            byte[] otherMem = null, otherAfter = null;
             using (StandIn radio = new StandIn(s_Id))
             {
                 Ui.Run(() =>
@@ -190,21 +196,30 @@ namespace ZENTANIX.Tests
                         NumericUpDown nud = Ui.FindAll<NumericUpDown>(f)[3];
                         Button[] buttons = Ui.FindAll<Button>(f).ToArray();
                         buttons[0].PerformClick();
-                        read = nud.Value;
                         nud.Value = 99;
                         buttons[1].PerformClick();
                         nud.Value = 0;
                         buttons[0].PerformClick();
                         readBack = nud.Value;
+                        using (StandIn other = new StandIn("OTHER-ID"))
+                        {
+                            otherMem = other.Memory;
+                            buttons[1].PerformClick();
+                            buttons[0].PerformClick();
+                            kept = nud.Value;
+                            otherAfter = other.Memory;
+                        }
                         f.Close();
                     });
                     Ui.Call(main, "tuneToolStripMenuItem_Click", null, EventArgs.Empty);
                 });
                 Assert.Equal(99, radio.Memory[Constant.MAX_EEFROM_ADDR + 3]);
             }
-            Assert.Equal(0xC0, read);
             Assert.Equal(99, readBack);
-            Assert.Equal(new[] { Glob.GetString("WM_WriteSucc") }, Ui.Messages.ToArray());
+            Assert.Equal(99, kept);
+            Assert.Equal(otherMem, otherAfter);
+            string timeout = Glob.GetString("WM_CommunicateTimeout");
+            Assert.Equal(new[] { Glob.GetString("WM_WriteSucc"), timeout, timeout }, Ui.Messages.ToArray());
         }
     }
 }

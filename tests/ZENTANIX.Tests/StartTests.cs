@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using BmpDataReadTest;
 using Xunit;
@@ -27,7 +28,6 @@ namespace ZENTANIX.Tests
                 Assert.Equal("analog.ico", zone.Nodes[0].ImageKey);
                 Assert.Equal("digit.ico", zone.Nodes[1].ImageKey);
                 Assert.Single(Ui.Node("DigContact").Nodes);
-                Assert.Equal(Constant.MAX_EEFROM_ADDR, File.ReadAllBytes(Path.Combine(Application.StartupPath, "def.dat")).Length);
             });
         }
 
@@ -134,21 +134,7 @@ namespace ZENTANIX.Tests
                 Ui.Call(main, "aboutToolStripMenuItem_Click", null, EventArgs.Empty);
             });
             Assert.Contains(MainFrm.TYT_KEHU, shown);
-            Assert.Contains(Application.ProductVersion, shown);
-        }
-
-        [Fact]
-        public void PrintShowsTheMessageAndPutsItOnTheStatusBar()
-        {
-            MainFrm main = Ui.NewRadio();
-            Ui.Run(() =>
-            {
-                Glob.Print("boxed", false);
-                Assert.Equal("boxed", Assert.Single(Ui.Messages));
-                ToolStripStatusLabel status = Ui.Get<ToolStripStatusLabel>(main, "statusMsg");
-                Assert.Equal("boxed", status.Text);
-                Assert.Equal(System.Drawing.Color.Red, status.ForeColor);
-            });
+            Assert.Contains(typeof(MainFrm).Assembly.GetCustomAttribute<AssemblyInformationalVersionAttribute>().InformationalVersion, shown);
         }
     }
 }

@@ -71,7 +71,7 @@ namespace ZENTANIX.Tests
         private static WfmZoneSummary MixedZone(MainFrm main)
         {
             MainFrm.CurrRadio.AddContact(new SContact(2, 1));
-            SZone z = new SZone("Zone1") { ZoneNo = 1 };
+            SZone z = new SZone("Zone/1") { ZoneNo = 1 };
             Action<object> add = c => z.AddChannel(BytesConverter.StructToBytes(c));
             add(new SAnalogChannel(1) { ChannelAlias = "Ana A", RxFreq = BitConverter.GetBytes(410.12345), TxFreq = BitConverter.GetBytes(415.5), OtherProp = new byte[] { 0, 0, 4, 3 }, SQLAlarm = new byte[] { 1, 1, 0, 1 }, RxPLDpl = 5, TxPLDpl = 10 });
             add(new SDigitalChannel(2) { DefContact = 2, OtherProp = new byte[] { 2, 0, 0, 0 }, ScanCCode = new byte[] { 7, 1 }, GCallAlarm = new byte[] { 0, 0, 1, 0 } });

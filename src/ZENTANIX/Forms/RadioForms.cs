@@ -207,8 +207,26 @@ namespace ZENTANIX
             CancelButton = close;
         }
 
+        /// <summary>
+        /// Whether the radio reports the custom ID of the settings, as Read and Write require;
+        /// if not, the timeout message is shown and the tune block is left alone.
+        /// </summary>
+        private static bool IdMatches()
+        {
+            if (CPSService.Service.ReadCustomID(new ExecResult()) != System.Configuration.ConfigurationManager.AppSettings["ID"])
+            {
+                Glob.Print(Glob.GetString("WM_CommunicateTimeout"), false);
+                return false;
+            }
+            return true;
+        }
+
         private void read_Click(object sender, EventArgs e)
         {
+            if (!IdMatches())
+            {
+                return;
+            }
             byte[] data = RadioRW.ReadTune();
             if (data == null)
             {
@@ -225,6 +243,10 @@ namespace ZENTANIX
 
         private void write_Click(object sender, EventArgs e)
         {
+            if (!IdMatches())
+            {
+                return;
+            }
             byte[] data = new byte[m_nudValues.Length];
             for (int i = 0; i < data.Length; i++)
             {
