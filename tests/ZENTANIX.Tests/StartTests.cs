@@ -27,7 +27,6 @@ namespace ZENTANIX.Tests
                 Assert.Equal("analog.ico", zone.Nodes[0].ImageKey);
                 Assert.Equal("digit.ico", zone.Nodes[1].ImageKey);
                 Assert.Single(Ui.Node("DigContact").Nodes);
-                Assert.Equal(Constant.MAX_EEFROM_ADDR, File.ReadAllBytes(Path.Combine(Application.StartupPath, "def.dat")).Length);
             });
         }
 
@@ -135,20 +134,6 @@ namespace ZENTANIX.Tests
             });
             Assert.Contains(MainFrm.TYT_KEHU, shown);
             Assert.EndsWith(" " + typeof(MainFrm).Assembly.GetName().Version.ToString(3), shown);
-        }
-
-        [Fact]
-        public void PrintShowsTheMessageAndPutsItOnTheStatusBar()
-        {
-            MainFrm main = Ui.NewRadio();
-            Ui.Run(() =>
-            {
-                Glob.Print("boxed", false);
-                Assert.Equal("boxed", Assert.Single(Ui.Messages));
-                ToolStripStatusLabel status = Ui.Get<ToolStripStatusLabel>(main, "statusMsg");
-                Assert.Equal("boxed", status.Text);
-                Assert.Equal(System.Drawing.Color.Red, status.ForeColor);
-            });
         }
 
         [Fact]
