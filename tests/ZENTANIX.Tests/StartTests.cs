@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 using BmpDataReadTest;
 using Xunit;
-using ZENTANIX.Dal;
 using ZENTANIX.Pol;
 using ZENTANIX.Pol.Internal;
 
@@ -42,20 +41,6 @@ namespace ZENTANIX.Tests
                 DataGridView grid = Ui.Find<DataGridView>(sum);
                 Assert.Equal(2, grid.Rows.Count);
                 Assert.Equal(MainFrm.CurrRadio.ZoneList.Zones[0].ZoneName, Ui.Find<TextBox>(sum).Text);
-            });
-        }
-
-        [Fact]
-        public void NewLoadsTheDefaultRadioAgain()
-        {
-            MainFrm main = Ui.NewRadio();
-            Ui.Run(() =>
-            {
-                SRadio radio = MainFrm.CurrRadio;
-                radio.DelZone(1);
-                Assert.Equal(0, MainFrm.CurrRadio.ZoneList.Zones[0].ZoneNo);
-                Ui.Call(main, "OpenNewClick", null, EventArgs.Empty);
-                Assert.Equal(1, MainFrm.CurrRadio.ZoneList.Zones[0].ZoneNo);
             });
         }
 
@@ -137,7 +122,7 @@ namespace ZENTANIX.Tests
         }
 
         [Fact]
-        public void NewAndExitWithAChannelEditorOpen()
+        public void NewBringsTheDefaultRadioBackAndExitEndsWithAChannelEditorOpen()
         {
             MainFrm main = Ui.NewRadio();
             Ui.Run(() =>
