@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Xunit;
+using ZENTANIX.Dal;
 using ZENTANIX.Pol.Internal;
 
 namespace ZENTANIX.Tests
@@ -65,6 +66,26 @@ namespace ZENTANIX.Tests
                 Assert.Equal(3, MainFrm.CurrRadio.Device.FreqRange);
                 Assert.Equal(134, Glob.MinFreq);
                 Assert.True(Ui.Node("nd2_Zn1").Nodes.Count > 0);
+            });
+        }
+
+        [Fact]
+        public void ATextLongerThanItsFieldInBytesIsRefusedAndTheStoredOneShownAgain()
+        {
+            Ui.NewRadio();
+            Ui.Run(() =>
+            {
+                Ui.Click(Ui.Node("DefMsg"), MouseButtons.Left);
+                Form editor = (Form)Cache()["WfmDmrMsg"];
+                SDmrMsg stored = MainFrm.CurrRadio.DmrMsg;
+                Edit(editor, "Message2", new string('A', 44));
+                Edit(editor, "Message1", new string('\u4e2d', 11));
+                Assert.Equal(stored, MainFrm.CurrRadio.DmrMsg);
+                Assert.Equal(stored, Ui.Find<PropertyGrid>(editor).SelectedObject);
+                Edit(editor, "Message1", new string('\u4e2d', 10));
+                Assert.Equal(new string('\u4e2d', 10), MainFrm.CurrRadio.DmrMsg.Message1);
+                string refused = string.Format(Glob.GetString("WM_NameTooLong"), 31);
+                Assert.Equal(new[] { refused, refused }, Ui.Messages);
             });
         }
     }

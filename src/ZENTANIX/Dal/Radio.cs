@@ -12,25 +12,31 @@ namespace ZENTANIX.Dal
     public struct SDevice
     {
         [field: MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constant.NAME_LEN)]
+        [UTextName("PG_Model")]
         public string Model { get; set; }
         [TypeConverter(typeof(BandConverter))]
+        [UTextName("PG_FreqRange")]
         public byte FreqRange { get; set; }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
     public struct SBasicSet
     {
+        [UTextName("PG_InternalMicGain1")]
         public byte InternalMicGain1 { get; set; }
+        [UTextName("PG_InternalMicGain2")]
         public byte InternalMicGain2 { get; set; }
         /// <summary>
         /// The password asked before the radio is read; empty for none.
         /// </summary>
         [field: MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constant.PWD_LEN)]
+        [UTextName("PG_ReadPwd")]
         public string ReadPwd { get; set; }
         /// <summary>
         /// The password asked before the radio is written; empty for none.
         /// </summary>
         [field: MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constant.PWD_LEN)]
+        [UTextName("PG_WritePwd")]
         public string WritePwd { get; set; }
     }
 
@@ -38,10 +44,13 @@ namespace ZENTANIX.Dal
     public struct SToneSet
     {
         [field: MarshalAs(UnmanagedType.U1)]
+        [UTextName("PG_KeyTone")]
         public bool KeyTone { get; set; }
         [field: MarshalAs(UnmanagedType.U1)]
+        [UTextName("PG_PowerOnTone")]
         public bool PowerOnTone { get; set; }
         [field: MarshalAs(UnmanagedType.U1)]
+        [UTextName("PG_CallTone")]
         public bool CallTone { get; set; }
     }
 
@@ -51,8 +60,10 @@ namespace ZENTANIX.Dal
         /// <summary>
         /// Seconds the menu stays open without a key press.
         /// </summary>
+        [UTextName("PG_MenuHangTime")]
         public byte MenuHangTime { get; set; }
         [field: MarshalAs(UnmanagedType.U1)]
+        [UTextName("PG_ShowChannelAlias")]
         public bool ShowChannelAlias { get; set; }
     }
 
@@ -62,11 +73,14 @@ namespace ZENTANIX.Dal
         /// <summary>
         /// The function number of each side key.
         /// </summary>
+        [UTextName("PG_SideKey1")]
         public byte SideKey1 { get; set; }
+        [UTextName("PG_SideKey2")]
         public byte SideKey2 { get; set; }
         /// <summary>
         /// Tenths of a second a key is held for a long press.
         /// </summary>
+        [UTextName("PG_LongPressTime")]
         public byte LongPressTime { get; set; }
     }
 
@@ -74,10 +88,12 @@ namespace ZENTANIX.Dal
     public struct SDtmfSys
     {
         [field: MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constant.PWD_LEN)]
+        [UTextName("PG_OwnID")]
         public string OwnID { get; set; }
         /// <summary>
         /// Milliseconds each DTMF tone lasts.
         /// </summary>
+        [UTextName("PG_ToneDuration")]
         public byte ToneDuration { get; set; }
     }
 
@@ -85,10 +101,13 @@ namespace ZENTANIX.Dal
     public struct SDtmfCodeSeq
     {
         [field: MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constant.NAME_LEN)]
+        [UTextName("PG_Code1")]
         public string Code1 { get; set; }
         [field: MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constant.NAME_LEN)]
+        [UTextName("PG_Code2")]
         public string Code2 { get; set; }
         [field: MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constant.NAME_LEN)]
+        [UTextName("PG_Code3")]
         public string Code3 { get; set; }
     }
 
@@ -96,18 +115,23 @@ namespace ZENTANIX.Dal
     public struct SRemoteCtrl
     {
         [field: MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constant.PWD_LEN)]
+        [UTextName("PG_KillCode")]
         public string KillCode { get; set; }
         [field: MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constant.PWD_LEN)]
+        [UTextName("PG_StunCode")]
         public string StunCode { get; set; }
         [field: MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constant.PWD_LEN)]
+        [UTextName("PG_ReviveCode")]
         public string ReviveCode { get; set; }
     }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
     public struct SDmrSet
     {
+        [UTextName("PG_RadioID")]
         public uint RadioID { get; set; }
         [field: MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constant.NAME_LEN)]
+        [UTextName("PG_RadioName")]
         public string RadioName { get; set; }
     }
 
@@ -115,8 +139,10 @@ namespace ZENTANIX.Dal
     public struct SDmrMsg
     {
         [field: MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constant.MSG_LEN)]
+        [UTextName("PG_Message1")]
         public string Message1 { get; set; }
         [field: MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constant.MSG_LEN)]
+        [UTextName("PG_Message2")]
         public string Message2 { get; set; }
     }
 
@@ -124,8 +150,10 @@ namespace ZENTANIX.Dal
     public struct SDmrEncrypt
     {
         [field: MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constant.NAME_LEN)]
+        [UTextName("PG_Key1")]
         public string Key1 { get; set; }
         [field: MarshalAs(UnmanagedType.ByValTStr, SizeConst = Constant.NAME_LEN)]
+        [UTextName("PG_Key2")]
         public string Key2 { get; set; }
     }
 
@@ -133,10 +161,12 @@ namespace ZENTANIX.Dal
     public struct SChannelEncrypt
     {
         [field: MarshalAs(UnmanagedType.U1)]
+        [UTextName("PG_Enabled")]
         public bool Enabled { get; set; }
         /// <summary>
         /// Which DMR encryption key is used, from 1.
         /// </summary>
+        [UTextName("PG_KeyIndex")]
         public byte KeyIndex { get; set; }
     }
 
@@ -144,10 +174,12 @@ namespace ZENTANIX.Dal
     public struct SGpsSet
     {
         [field: MarshalAs(UnmanagedType.U1)]
+        [UTextName("PG_GpsOn")]
         public bool GpsOn { get; set; }
         /// <summary>
         /// Seconds between position reports.
         /// </summary>
+        [UTextName("PG_ReportInterval")]
         public byte ReportInterval { get; set; }
     }
 

@@ -149,7 +149,7 @@ namespace ZENTANIX
         private TextBox m_txtPwd;
 
         public WfmPwdInput()
-            : this(new TextBox { PasswordChar = '*', MaxLength = Constant.PWD_LEN })
+            : this(new TextBox { PasswordChar = '*', MaxLength = Constant.PWD_LEN - 1 })
         {
         }
 

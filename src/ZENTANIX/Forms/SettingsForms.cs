@@ -2,6 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using JCommon;
 using ZENTANIX.Dal;
@@ -11,8 +14,8 @@ namespace ZENTANIX
 {
     /// <summary>
     /// Base of the settings editors: one PropertyGrid showing a section of MainFrm.CurrRadio. A
-    /// change is stored into the radio at once; a new radio (ViewMng.GetInstance().DoChange)
-    /// reloads the section.
+    /// change is stored into the radio at once, a text longer than its field refused; a new radio
+    /// (ViewMng.GetInstance().DoChange) reloads the section.
     /// </summary>
     public abstract class WfmSection : WfmBase
     {
@@ -47,10 +50,35 @@ namespace ZENTANIX
 
         private void m_Grid_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
         {
+            int max = TooLongText(m_Grid.SelectedObject);
+            if (max >= 0)
+            {
+                Glob.Print(string.Format(Glob.GetString("WM_NameTooLong"), max));
+                m_Grid.SelectedObject = GetSection(MainFrm.CurrRadio);
+                return;
+            }
             SRadio radio = MainFrm.CurrRadio;
             SetSection(ref radio, m_Grid.SelectedObject);
             MainFrm.CurrRadio = radio;
             OnStored();
+        }
+
+        /// <summary>
+        /// The bytes a text field of the section holds (its size less the closing zero) when its
+        /// text, counted in the bytes that the radio file stores, is longer; -1 when all fit.
+        /// </summary>
+        private static int TooLongText(object section)
+        {
+            foreach (FieldInfo f in section.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+            {
+                MarshalAsAttribute m = (MarshalAsAttribute)Attribute.GetCustomAttribute(f, typeof(MarshalAsAttribute));
+                string text = f.GetValue(section) as string;
+                if (m != null && text != null && Encoding.Default.GetByteCount(text) > m.SizeConst - 1)
+                {
+                    return m.SizeConst - 1;
+                }
+            }
+            return -1;
         }
 
         private void Radio_ViewElementChanged(object sender, ViewElementChangedEventArgs e)
@@ -68,6 +96,23 @@ namespace ZENTANIX
             ViewMng.GetInstance().ViewElementChanged -= Radio_ViewElementChanged;
             Glob.m_LangMnt.ViewElementChanged -= m_LangMnt_ViewElementChanged;
             base.OnFormClosed(e);
+        }
+    }
+
+    /// <summary>
+    /// A field's name in the settings editors: the UText text under the key, in the language of
+    /// the moment it is read.
+    /// </summary>
+    public class UTextNameAttribute : DisplayNameAttribute
+    {
+        public UTextNameAttribute(string key)
+            : base(key)
+        {
+        }
+
+        public override string DisplayName
+        {
+            get { return Glob.GetString(DisplayNameValue); }
         }
     }
 
