@@ -47,7 +47,7 @@ namespace ZENTANIX.Pol.Internal
         /// <summary>
         /// Unlocks a radio's read and write password as well as the radio's own.
         /// </summary>
-        public const string ADMIN_PWD = "99999999";
+        public const string ADMIN_PWD = "9999999";
 
         public static MainFrm StartForm;
 
