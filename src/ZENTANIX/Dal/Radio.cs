@@ -416,9 +416,6 @@ namespace ZENTANIX.Dal
         }
 
         /// <summary>
-        /// Removes the first alarm system with the MDC ID; the ones after it move up.
-        /// </summary>
-        /// <summary>
         /// Removes the alarm system at the position (from 1); the systems after it move up, and
         /// the digital channels' UrgencySys follow them.
         /// </summary>
