@@ -1454,6 +1454,7 @@ namespace ZENTANIX
                 m_tm.AutoReset = false;
                 m_tm.Elapsed += new System.Timers.ElapsedEventHandler(m_tm_Elapsed);
             }
+            m_tm.Stop();
             m_tm.Start();
         }
 

@@ -226,7 +226,10 @@ namespace ZENTANIX
 
         private void WfmZoneSummary_ViewElementChanged(object sender, ViewElementChangedEventArgs e)
         {
-
+            // A radio loaded or read replaces the one whose zone is shown. The user opens the
+            // summary again from the tree.
+            m_zn = new SZone();
+            Hide();
         }
 
         private void m_Grid_CellDoubleClicked(object sender, GridParamCellEventArgs e)

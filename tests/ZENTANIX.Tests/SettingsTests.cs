@@ -19,7 +19,8 @@ namespace ZENTANIX.Tests
         }
 
         /// <summary>
-        /// Changes a property as the grid does, then raises the grid's change event.
+        /// Changes a property as the grid does, then raises the grid's change event and lets
+        /// what the editor posts after it run.
         /// </summary>
         private static void Edit(Form editor, string property, object value)
         {
@@ -29,6 +30,7 @@ namespace ZENTANIX.Tests
             object old = pd.GetValue(section);
             pd.SetValue(section, value);
             Ui.Call(grid, "OnPropertyValueChanged", new PropertyValueChangedEventArgs(null, old));
+            Application.DoEvents();
         }
 
         [Fact]

@@ -133,8 +133,11 @@ namespace ZENTANIX.Tests
                 TextBox alias = (TextBox)editor.Controls["GR_CHName"];
                 alias.Text = "EditA";
                 Ui.Call(editor, "Commit", alias);
+                WfmZoneSummary sum = Ui.Get<WfmZoneSummary>(main, "m_znSumfrm");
+                Assert.True(sum.Visible);
                 Ui.Get<ToolStripItem>(main, "toolStripSplitButton1").PerformClick();
                 Assert.False(editor.Visible);
+                Assert.False(sum.Visible);
                 alias.Text = "EditB";
                 Ui.Call(editor, "Commit", alias);
                 Assert.Equal("Analog1", Ui.Node("nd2_Zn1").Nodes[0].Text);

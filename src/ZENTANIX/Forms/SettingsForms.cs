@@ -54,7 +54,9 @@ namespace ZENTANIX
             if (max >= 0)
             {
                 Glob.Print(string.Format(Glob.GetString("WM_NameTooLong"), max));
-                m_Grid.SelectedObject = GetSection(MainFrm.CurrRadio);
+                // The stored section is shown again once the grid's own change has ended; replaced
+                // inside it, the grid kept showing the old text after the next edit.
+                BeginInvoke(new MethodInvoker(() => m_Grid.SelectedObject = GetSection(MainFrm.CurrRadio)));
                 return;
             }
             SRadio radio = MainFrm.CurrRadio;
