@@ -281,10 +281,10 @@ namespace ZENTANIX
                     // moved to it so that closing hides it again instead of disposing it.
                     if (m_Anafrm.IsDisposed)
                     {
-                        m_Anafrm.FormClosing -= m_Digfrm_FormClosing;
+                        m_Anafrm.FormClosing -= m_Anafrm_FormClosing;
                         m_Anafrm.ChannelChanged -= ChannelModeChanged;
                         m_Anafrm = new WfmAnalog();
-                        m_Anafrm.FormClosing += new FormClosingEventHandler(m_Digfrm_FormClosing);
+                        m_Anafrm.FormClosing += new FormClosingEventHandler(m_Anafrm_FormClosing);
                         m_Anafrm.ChannelChanged += new EventHandler<ChanChangedEventArgs>(ChannelModeChanged);
                     }
                     var child = m_Anafrm;
@@ -1008,10 +1008,10 @@ namespace ZENTANIX
             try
             {
                 rtContact.Nodes.Clear();
-                TreeNode nd = null;
 
                 for (int i = 0; i < sc.Length; i++)
                 {
+                    TreeNode nd = null;
                     // A CallType or CttIndex of 0 marks the end of the used contacts.
                     if (sc[i].CallType == 0 || sc[i].CttIndex == 0)
                     {
@@ -1045,8 +1045,7 @@ namespace ZENTANIX
                         
                     }
 
-                    // nd still points to the last added node when the current contact was skipped,
-                    // so the icon switch can set that earlier node again.
+                    // nd is null when the current contact was skipped, so no icon is set for it.
                     if (nd != null)
                     {
                         EmContactProp contactProp = (EmContactProp)sc[i].CallType;
@@ -1305,9 +1304,9 @@ namespace ZENTANIX
                 {
                     return;
                 }
-                // Either the password read from the radio or Glob.ADMIN_PWD unlocks the read.
-                // Cancelling the dialog returns without any message.
-                if (pwd != afrm.PwdResut && Glob.ADMIN_PWD != afrm.PwdResut)
+                // Only the password read from the radio unlocks the read. Cancelling the dialog
+                // returns without any message.
+                if (pwd != afrm.PwdResut)
                 {
                     Glob.Print(Glob.GetString("WM_ReadPwdError"), false);
                     return;
@@ -1377,7 +1376,7 @@ namespace ZENTANIX
                 {
                     return;
                 }
-                if (pwd != afrm.PwdResut && Glob.ADMIN_PWD != afrm.PwdResut)
+                if (pwd != afrm.PwdResut)
                 {
                     Glob.Print(Glob.GetString("WM_WritePwdError"), false);
                     return;
@@ -2526,11 +2525,11 @@ namespace ZENTANIX
                     SZone z = zoneList.GetZoneByNo(selZn.ZoneNo);
                     int cnt = Glob.GetChannelCount(z);
                     // The import stops at the first row that would go past 16 channels. Rows added
-                    // before that stay.
+                    // before that stay and are shown.
                     if (16 == cnt)
                     {
                         Glob.Print(Glob.GetString("WM_MaxChannelNum"));
-                        return;
+                        break;
                     }
                     SAnalogChannel mc = new SAnalogChannel((byte)z.GetNextValidChannelNo());
                     mc.ChannelNo = (byte)z.GetNextValidChannelNo();
@@ -2760,7 +2759,7 @@ namespace ZENTANIX
                     if (16 == cnt)
                     {
                         Glob.Print(Glob.GetString("WM_MaxChannelNum"));
-                        return;
+                        break;
                     }
                     SDigitalChannel mc = new SDigitalChannel((byte)z.GetNextValidChannelNo());
                     mc.ChannelNo = (byte)z.GetNextValidChannelNo();
@@ -2833,7 +2832,7 @@ namespace ZENTANIX
                     rData = ImpData[i, 8];
                     rData = RemoveNotNumber(rData);
                     byte.TryParse(rData, out AdData);
-                    mc.SetGCallAlarm(EmDigGCallAndAlarm.TxDuration, 1);
+                    mc.SetGCallAlarm(EmDigGCallAndAlarm.GCallIndex, AdData);
                     rData = ImpData[i, 9];
                     switch (rData)
                     {

@@ -18,8 +18,8 @@ namespace ZENTANIX
         private SZone m_zn;
         public List<string> GridTitleText = new List<string>();
         /// <summary>
-        /// Both bounds follow the grid: 23 is the number of grid columns built in InitializeGrid
-        /// and written by the export, and 16 matches MaxRowsCount. Import fills row r, column c by
+        /// 23 is the number of grid columns built in InitializeGrid and written by the export.
+        /// Import makes one row for each data row of its file and fills row r, column c by
         /// position, so a changed column count must change here as well.
         /// </summary>
         public string[,] ImportData = new string[16, 23];//目前所有参数23个，假如不超过16个通道
@@ -218,9 +218,9 @@ namespace ZENTANIX
                 // change keeps the same selection when that row still exists.
                 m_Grid.CurrentRowIndex = currSel;
             }
-            catch (Exception)
+            catch (Exception exp)
             {
-
+                Glob.Print(exp.Message);
             }
         }
 
@@ -391,13 +391,15 @@ namespace ZENTANIX
                 Glob.Print(Glob.GetString("WM_DATAEMPTY"));
                 return;
             }
+            ImportData = new string[ImportMaxRow, 23];
             for (int r = 0; r < ImportMaxRow; r++)
             {
                 // Columns are taken by position 0 to 22, not by header text. A file must keep the
-                // export's column order, and a header in another language still imports.
+                // export's column order, and a header in another language still imports. Columns
+                // that the file does not have are empty.
                 for (int c = 0; c < 23; c++)
                 {
-                    ImportData[r, c] = inputDt.Rows[r][c].ToString();
+                    ImportData[r, c] = c < inputDt.Columns.Count ? inputDt.Rows[r][c].ToString() : "";
 
                 }
             }
@@ -409,8 +411,8 @@ namespace ZENTANIX
             InitializeGrid();
             try
             {
-                // This receives the whole 16×23 buffer together with the count of valid rows. Rows
-                // at or beyond ImportMaxRow may still hold data from an earlier import.
+                // This receives the rows read, which can be more than a zone holds: the main form
+                // adds channels until the zone is full.
                 Glob.StartForm.ImportAddChannel(ImportData, ImportMaxRow);
             }
             catch (Exception exp)
@@ -472,8 +474,9 @@ namespace ZENTANIX
                     if (isFirst)
                     {
                         isFirst = false;
-                        // The header line fixes the column count. Each later line is read for
-                        // exactly this many fields.
+                        // The header line fixes the column count. Each later line is read for at
+                        // most this many fields: those missing from a shorter line stay empty, and
+                        // a blank line is passed over.
                         NumberColum = oneLineRec.Length;
                         for (int i = 0; i < oneLineRec.Length; i++)//生成表头
                         {
@@ -483,10 +486,10 @@ namespace ZENTANIX
                             dt.Columns.Add(dc);
                         }
                     }
-                    else//因为第一次读的时候生成表头了所以后面每次都开始生成数据行了         
+                    else if (oneLine.Length > 0)//因为第一次读的时候生成表头了所以后面每次都开始生成数据行了         
                     {
                         dr = dt.NewRow();
-                        for (int j = 0; j < NumberColum; j++)
+                        for (int j = 0; j < NumberColum && j < oneLineRec.Length; j++)
                         {
                             dr[j] = oneLineRec[j];//行内记录第j个单元
                         }

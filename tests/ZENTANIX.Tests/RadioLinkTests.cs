@@ -172,10 +172,16 @@ namespace ZENTANIX.Tests
                     Ui.Call(main, "tsbtnRead_Click", null, EventArgs.Empty);
                     AnswerPassword("1111");
                     Ui.Call(main, "tsbtnWrite_Click", null, EventArgs.Empty);
+                    // No password but the radio's own opens it.
+                    AnswerPassword("9999999");
+                    Ui.Call(main, "tsbtnRead_Click", null, EventArgs.Empty);
+                    AnswerPassword("9999999");
+                    Ui.Call(main, "tsbtnWrite_Click", null, EventArgs.Empty);
                 });
                 Assert.Equal(mem, radio.Memory);
             }
-            Assert.Equal(new[] { Glob.GetString("WM_ReadPwdError"), Glob.GetString("WM_WritePwdError") }, Ui.Messages.ToArray());
+            string read = Glob.GetString("WM_ReadPwdError"), write = Glob.GetString("WM_WritePwdError");
+            Assert.Equal(new[] { read, write, read, write }, Ui.Messages.ToArray());
         }
 
         /// <summary>

@@ -288,6 +288,21 @@ namespace ZENTANIX.Tests
                 Press(sum, "button_ImportCh_Click");
                 Assert.Equal(before, Rows(sum));
                 Assert.Equal(4, Ui.Node("nd2_Zn1").Nodes.Count);
+
+                // A blank line is passed over and a line shorter than the header is read as far as
+                // it goes; a file of three columns and more rows than a zone holds fills the zone.
+                string analog = Glob.GetString("GR_AnalogCH");
+                File.AppendAllLines(file + "csv", new[] { "", "5,Short," + analog });
+                Ui.AnswerFileDialog(file + "csv");
+                Press(sum, "button_ImportCh_Click");
+                Assert.Equal(before, Rows(sum).Take(4));
+                Assert.Equal("Short", Ui.Node("nd2_Zn1").Nodes[4].Text);
+                File.WriteAllLines(file + "csv", new[] { "No,Name,Type" }.Concat(Enumerable.Range(1, 17).Select(n => n + ",Ch" + n + "," + analog)));
+                Ui.AnswerFileDialog(file + "csv");
+                Press(sum, "button_ImportCh_Click");
+                Assert.Equal(16, Rows(sum).Count);
+                Assert.Equal(16, Ui.Node("nd2_Zn1").Nodes.Count);
+                Assert.Equal(Glob.GetString("WM_MaxChannelNum"), Assert.Single(Ui.Messages));
             });
         }
     }

@@ -44,11 +44,6 @@ namespace ZENTANIX.Pol.Internal
     /// </summary>
     public static class Glob
     {
-        /// <summary>
-        /// Unlocks a radio's read and write password as well as the radio's own.
-        /// </summary>
-        public const string ADMIN_PWD = "9999999";
-
         public static MainFrm StartForm;
 
         /// <summary>
