@@ -38,10 +38,17 @@ namespace JCommon
             // With no subscribers, nothing is raised and the flag stays unchanged.
             if (ViewElementChanged != null)
             {
-                // Handlers can read IsOnChanging to tell that they run inside a notification.
+                // Handlers can read IsOnChanging to tell that they run inside a notification. The
+                // flag is cleared even when a handler throws.
                 s_Dochange = true;
-                ViewElementChanged(this, new ViewElementChangedEventArgs(obj));
-                s_Dochange = false;
+                try
+                {
+                    ViewElementChanged(this, new ViewElementChangedEventArgs(obj));
+                }
+                finally
+                {
+                    s_Dochange = false;
+                }
             }
         }
         private static volatile bool s_Dochange;
