@@ -18,9 +18,6 @@ namespace ZENTANIX
             // which Main returns and the process ends.
             try
             {
-                double d = 420.225;
-                var bytes = BitConverter.GetBytes(d);
-                var value = System.BitConverter.ToDouble(bytes, 0);
                 MsgUtil.MsgStyle = AnimateMsgStyle.Flash;
                 // The chained assignment switches on all three output levels at once.
                 LoggerSwitch.ErrorOutputOn = LoggerSwitch.WarnOutputOn = LoggerSwitch.FatalOutputOn = true;
