@@ -479,7 +479,7 @@ namespace ZENTANIX
                     var chn = new SAnalogChannel(dChn.ChannelNo);
                     chn.ChannelNo = dChn.ChannelNo;
 
-                    m_selEditCh.Tag = (SAnalogChannel)chn;
+                    m_selEditCh.Tag = chn;
                     m_selEditCh.Text = chn.ChannelAlias;
                     // StoreChannel receives the raw struct bytes and overwrites the old channel in
                     // the zone. The zone is then saved back into the radio at the end of the
@@ -503,7 +503,7 @@ namespace ZENTANIX
                 var newCh = new SDigitalChannel(aChn.ChannelNo);
                 newCh.ChannelNo = aChn.ChannelNo;
 
-                m_selEditCh.Tag = (SDigitalChannel)newCh;
+                m_selEditCh.Tag = newCh;
                 m_selEditCh.Text = newCh.ChannelAlias;
                 zone.StoreChannel(BytesConverter.StructToBytes(newCh));
 
@@ -759,7 +759,7 @@ namespace ZENTANIX
                     SZone z = m_Radio.ZoneList.Zones[index];
                     e.Node.Tag = z;
 
-                    OpenWfm(typeof(WfmZoneSummary), (SZone)e.Node.Tag);
+                    OpenWfm(typeof(WfmZoneSummary), z);
                 }
                 else if (e.Node.Name.IndexOf("EncryptSet") != -1)
                 {
@@ -775,7 +775,6 @@ namespace ZENTANIX
                     if (tag is SAnalogChannel)
                     {
                         m_Anafrm.CloseCurrentData();
-                        tag = (SAnalogChannel)tag;
                         OpenWfm(typeof(WfmAnalog), tag);
                     }
                     else
@@ -1274,8 +1273,7 @@ namespace ZENTANIX
         private void tsbtnRead_Click(object sender, EventArgs e)
         {
             ExecResult exeResult = new ExecResult();
-            ExecResult exrst = new ExecResult();
-            string id = CPSService.Service.ReadCustomID(exrst);
+            string id = CPSService.Service.ReadCustomID(exeResult);
             // The radio must report the custom ID held under "ID" in the application settings
             // before any password is read. Any other value, including a failed read, shows the
             // communication-timeout message and stops the read, so a mismatched radio is never
@@ -1622,8 +1620,7 @@ namespace ZENTANIX
                 SAnalogChannel mc = new SAnalogChannel((byte)z.GetNextValidChannelNo());
                 mc.ChannelNo = (byte)z.GetNextValidChannelNo();
                 selZn.AddChannel(BytesConverter.StructToBytes(mc));
-                SZoneList zoneList2 = CurrRadio.ZoneList;
-                zoneList2.SaveZone(selZn);
+                zoneList.SaveZone(selZn);
                 TreeNode nd = new TreeNode(mc.ChannelAlias);
                 // The node name follows GetCHNodeName: the zone number, then "nd3_CH_", then the
                 // channel number.
@@ -1648,8 +1645,7 @@ namespace ZENTANIX
                 SDigitalChannel mc = new SDigitalChannel((byte)z.GetNextValidChannelNo());
                 mc.ChannelNo = (byte)z.GetNextValidChannelNo();
                 selZn.AddChannel(BytesConverter.StructToBytes(mc));
-                SZoneList zoneList2 = CurrRadio.ZoneList;
-                zoneList2.SaveZone(selZn);
+                zoneList.SaveZone(selZn);
                 TreeNode nd = new TreeNode(mc.ChannelAlias);
                 nd.Name = selZn.ZoneNo + "nd3_CH_" + mc.ChannelNo;
                 nd.Tag = mc;
@@ -1696,9 +1692,7 @@ namespace ZENTANIX
 
         private void AddUrgSysToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            int validUrgAlarmCount;
-            SRadio radio = CurrRadio;
-            validUrgAlarmCount = radio.GetValidUrgAlarmCount();
+            int validUrgAlarmCount = CurrRadio.GetValidUrgAlarmCount();
 
             // At most 8 alarm systems are allowed. The new one is numbered count + 1.
             if (8 == validUrgAlarmCount)
@@ -1926,12 +1920,12 @@ namespace ZENTANIX
             if (m_selEditNd.Tag is SAnalogChannel)
             {
                 CurrRadio = Glob.DelChannel(CurrRadio, ref selZn, ((SAnalogChannel)m_selEditNd.Tag).ChannelNo);
-                Glob.m_AnalChaMnt.DoChange(((SAnalogChannel)m_selEditNd.Tag));
+                Glob.m_AnalChaMnt.DoChange(m_selEditNd.Tag);
             }
             else
             {
                 CurrRadio = Glob.DelChannel(CurrRadio, ref selZn, ((SDigitalChannel)m_selEditNd.Tag).ChannelNo);
-                Glob.m_DiglChaMnt.DoChange(((SDigitalChannel)m_selEditNd.Tag));
+                Glob.m_DiglChaMnt.DoChange(m_selEditNd.Tag);
             }
             TreeNode tn = m_selEditNd.Parent;
             // The node is removed from the tree only after the radio is updated, and the changed
@@ -2338,8 +2332,7 @@ namespace ZENTANIX
                 ch.ChannelNo = (byte)z.GetNextValidChannelNo();
                 ch.ChannelAlias = "AnaCH" + ch.ChannelNo;
                 selZn.AddChannel(BytesConverter.StructToBytes(ch));
-                SZoneList zoneList2 = CurrRadio.ZoneList;
-                zoneList2.SaveZone(selZn);
+                zoneList.SaveZone(selZn);
                 TreeNode nd = new TreeNode(ch.ChannelAlias);
                 nd.Name = selZn.ZoneNo + "nd3_CH_" + ch.ChannelNo;
                 nd.Tag = ch;
@@ -2355,8 +2348,7 @@ namespace ZENTANIX
                 ch.ChannelNo = (byte)z.GetNextValidChannelNo();
                 ch.ChannelAlias = "DigCH" + ch.ChannelNo;
                 selZn.AddChannel(BytesConverter.StructToBytes(ch));
-                SZoneList zoneList2 = CurrRadio.ZoneList;
-                zoneList2.SaveZone(selZn);
+                zoneList.SaveZone(selZn);
                 TreeNode nd = new TreeNode(ch.ChannelAlias);
                 nd.Name = selZn.ZoneNo + "nd3_CH_" + ch.ChannelNo;
                 nd.Tag = ch;
@@ -2402,8 +2394,7 @@ namespace ZENTANIX
                 SAnalogChannel mc = new SAnalogChannel((byte)z.GetNextValidChannelNo());
                 mc.ChannelNo = (byte)z.GetNextValidChannelNo();
                 selZn.AddChannel(BytesConverter.StructToBytes(mc));
-                SZoneList zoneList2 = CurrRadio.ZoneList;
-                zoneList2.SaveZone(selZn);
+                zoneList.SaveZone(selZn);
                 TreeNode nd = new TreeNode(mc.ChannelAlias);
                 nd.Name = z.ZoneNo + "nd3_CH_" + mc.ChannelNo;
                 nd.Tag = mc;
@@ -2425,8 +2416,7 @@ namespace ZENTANIX
                 SDigitalChannel mc = new SDigitalChannel((byte)z.GetNextValidChannelNo());
                 mc.ChannelNo = (byte)z.GetNextValidChannelNo();
                 selZn.AddChannel(BytesConverter.StructToBytes(mc));
-                SZoneList zoneList2 = CurrRadio.ZoneList;
-                zoneList2.SaveZone(selZn);
+                zoneList.SaveZone(selZn);
                 TreeNode nd = new TreeNode(mc.ChannelAlias);
                 nd.Name = z.ZoneNo + "nd3_CH_" + mc.ChannelNo;
                 nd.Tag = mc;
@@ -2448,12 +2438,12 @@ namespace ZENTANIX
             if (m_selEditCh.Tag is SAnalogChannel)
             {
                 CurrRadio = Glob.DelChannel(CurrRadio, ref selZn, ((SAnalogChannel)m_selEditCh.Tag).ChannelNo);
-                Glob.m_AnalChaMnt.DoChange(((SAnalogChannel)m_selEditCh.Tag));
+                Glob.m_AnalChaMnt.DoChange(m_selEditCh.Tag);
             }
             else
             {
                 CurrRadio = Glob.DelChannel(CurrRadio, ref selZn, ((SDigitalChannel)m_selEditCh.Tag).ChannelNo);
-                Glob.m_DiglChaMnt.DoChange(((SDigitalChannel)m_selEditCh.Tag));
+                Glob.m_DiglChaMnt.DoChange(m_selEditCh.Tag);
             }
             TreeNode tn = m_selEditCh.Parent;
             tn.Nodes.Remove(m_selEditCh);
@@ -2490,8 +2480,7 @@ namespace ZENTANIX
         {
             // Removes every non-digit, so "Slot 2" becomes "2". An empty input gives an empty
             // string.
-            string rs = System.Text.RegularExpressions.Regex.Replace(text, @"[^\d]*", "");
-            return rs;
+            return System.Text.RegularExpressions.Regex.Replace(text, @"[^\d]*", "");
         }
 
         public void ImportAddChannel(string[,] ImpData, int ImMaxRow)
@@ -2662,7 +2651,7 @@ namespace ZENTANIX
                             AdData = 0;
                             break;
                     }
-                    mc.SetSQLAlarm(EmAnalogSQLAndAlarm.DcdcAlarm, (byte)(AdData == 1 ? 1 : 0));
+                    mc.SetSQLAlarm(EmAnalogSQLAndAlarm.DcdcAlarm, AdData);
 
                     rData = ImpData[i, col_alarmconfirm];
                     switch (rData)
@@ -2680,7 +2669,7 @@ namespace ZENTANIX
                             break;
                     }
 
-                    mc.SetSQLAlarm(EmAnalogSQLAndAlarm.ConfirmTone, (byte)(AdData == 1 ? 1 : 0));
+                    mc.SetSQLAlarm(EmAnalogSQLAndAlarm.ConfirmTone, AdData);
                     rData = ImpData[i, col_alarmcall];
                     switch (rData)
                     {
@@ -2697,13 +2686,13 @@ namespace ZENTANIX
                             break;
                     }
 
-                    mc.SetSQLAlarm(EmAnalogSQLAndAlarm.CallAlarmOnOff, (byte)(AdData == 1 ? 1 : 0));
+                    mc.SetSQLAlarm(EmAnalogSQLAndAlarm.CallAlarmOnOff, AdData);
                     byte Crxctc, Ccmctc;
                     int SqlType;
                     // The tone code is read from the CTCSS or CDCSS column depending on the
                     // squelch type just set. It is converted through the combo item table, and a
                     // failed parse gives 0.
-                    SqlType = (int)mc.GetSQLAlarm(EmAnalogSQLAndAlarm.RxSQLType);
+                    SqlType = mc.GetSQLAlarm(EmAnalogSQLAndAlarm.RxSQLType);
                     switch (SqlType)
                     {
                         case 1:
@@ -2721,7 +2710,7 @@ namespace ZENTANIX
                             mc.RxPLDpl = 0;
                             break;
                     }
-                    SqlType = (int)mc.GetAnalogOtherProp(EmAnalogOtherProp.TxPLDplType);//tx
+                    SqlType = mc.GetAnalogOtherProp(EmAnalogOtherProp.TxPLDplType);//tx
                     switch (SqlType)
                     {
                         case 1:
@@ -2741,8 +2730,7 @@ namespace ZENTANIX
                     }
 
                     selZn.AddChannel(BytesConverter.StructToBytes(mc));
-                    SZoneList zoneList2 = CurrRadio.ZoneList;
-                    zoneList2.SaveZone(selZn);
+                    zoneList.SaveZone(selZn);
                     TreeNode nd = new TreeNode(mc.ChannelAlias);
                     nd.Name = z.ZoneNo + "nd3_CH_" + mc.ChannelNo;
                     nd.Tag = mc;
@@ -2848,7 +2836,7 @@ namespace ZENTANIX
                             AdData = 0;
                             break;
                     }
-                    mc.SetGCallAlarm(EmDigGCallAndAlarm.GrpCallAlarm, (byte)(AdData == 1 ? 1 : 0));
+                    mc.SetGCallAlarm(EmDigGCallAndAlarm.GrpCallAlarm, AdData);
                     rData = ImpData[i, col_alarmconfirm];
                     switch (rData)
                     {
@@ -2866,8 +2854,7 @@ namespace ZENTANIX
                     }
                     mc.UrgencySys = AdData;
                     selZn.AddChannel(BytesConverter.StructToBytes(mc));
-                    SZoneList zoneList2 = CurrRadio.ZoneList;
-                    zoneList2.SaveZone(selZn);
+                    zoneList.SaveZone(selZn);
                     TreeNode nd = new TreeNode(mc.ChannelAlias);
                     nd.Name = z.ZoneNo + "nd3_CH_" + mc.ChannelNo;
                     nd.Tag = mc;

@@ -202,8 +202,8 @@ namespace ZENTANIX
                                         new Param { ParamName = "ID", ParamValue = "-", EditType = CtrlStyle.TextBox, ReadOnly = true },
                                         new Param { ParamName = "ID", ParamValue = Channel.ConvertFreq(sDigCh.TxFreq).ToString("f5"), EditType = CtrlStyle.TextBox, ReadOnly = true },
                                         new Param { ParamName = "ID", ParamValue = "-", EditType = CtrlStyle.TextBox, ReadOnly = true },
-                                        new Param { ParamName = "ID", ParamValue = MainFrm.CurrRadio.GetContactName((int)sDigCh.DefContact), EditType = CtrlStyle.TextBox, ReadOnly = true },
-                                        new Param { ParamName = "ID", ParamValue = MainFrm.CurrRadio.GetUrgAlarmSysName((int)sDigCh.UrgencySys), EditType = CtrlStyle.TextBox, ReadOnly = true },
+                                        new Param { ParamName = "ID", ParamValue = MainFrm.CurrRadio.GetContactName(sDigCh.DefContact), EditType = CtrlStyle.TextBox, ReadOnly = true },
+                                        new Param { ParamName = "ID", ParamValue = MainFrm.CurrRadio.GetUrgAlarmSysName(sDigCh.UrgencySys), EditType = CtrlStyle.TextBox, ReadOnly = true },
                                         new Param { ParamName = "ID", ParamValue = Glob.Comb.GetComboxItemText("TPower", sDigCh.GetAnalogOtherProp(EmDigOtherProp.Power).ToString()), EditType = CtrlStyle.TextBox, ReadOnly = true },
                                         new Param { ParamName = "ID", ParamValue = Glob.Comb.GetComboxItemText("AccessWay", sDigCh.GetAnalogOtherProp(EmDigOtherProp.AccessKeyMode).ToString()), EditType = CtrlStyle.TextBox, ReadOnly = true },
                                         new Param { ParamName = "ID", ParamValue = Glob.Comb.GetComboxItemText("PCallWay", sDigCh.GetAnalogOtherProp(EmDigOtherProp.OPenMsgType).ToString()), EditType = CtrlStyle.TextBox, ReadOnly = true },
@@ -417,7 +417,7 @@ namespace ZENTANIX
             }
             catch (Exception exp)
             {
-                DialogResult result = MessageBox.Show(exp.Message);
+                MessageBox.Show(exp.Message);
             }
 
         }
