@@ -1152,7 +1152,7 @@ namespace ZENTANIX
                             var analogChannel = Glob.ConvertToAnaChannel(zList.Zones[z].Channels[c].ChanDatas);
                             // Channel number 0, or one above 16, ends the zone's channel list.
                             // Channels stored after the first such slot are not shown.
-                            if (analogChannel.ChannelNo == 0 || analogChannel.ChannelNo > 16)
+                            if (analogChannel.ChannelNo == 0 || analogChannel.ChannelNo > Constant.MAX_CHANNEL)
                             {
                                 break;
                             }
@@ -1169,7 +1169,7 @@ namespace ZENTANIX
                         else
                         {
                             var digChannel = Glob.ConvertToDigChannel(zList.Zones[z].Channels[c].ChanDatas);
-                            if (digChannel.ChannelNo == 0 || digChannel.ChannelNo > 16)
+                            if (digChannel.ChannelNo == 0 || digChannel.ChannelNo > Constant.MAX_CHANNEL)
                             {
                                 break;
                             }
@@ -1530,7 +1530,7 @@ namespace ZENTANIX
             }
             else
             {
-                addce = 64;
+                addce = Constant.MAX_ZONE;
             }
             if (m_znNode.Nodes.Count >= addce)
             {
@@ -1610,7 +1610,7 @@ namespace ZENTANIX
                 int cnt = Glob.GetChannelCount(z);
                 // A zone holds at most 16 channels, which matches the ChannelNo > 16 stop in
                 // InitZones.
-                if (16 == cnt)
+                if (Constant.MAX_CHANNEL == cnt)
                 {
                     Glob.Print(Glob.GetString("WM_MaxChannelNum"));
                     return;
@@ -1637,7 +1637,7 @@ namespace ZENTANIX
                 SZoneList zoneList = CurrRadio.ZoneList;
                 SZone z = zoneList.GetZoneByNo(selZn.ZoneNo);
                 int cnt = Glob.GetChannelCount(z);
-                if (16 == cnt)
+                if (Constant.MAX_CHANNEL == cnt)
                 {
                     Glob.Print(Glob.GetString("WM_MaxChannelNum"));
                     return;
@@ -1695,7 +1695,7 @@ namespace ZENTANIX
             int validUrgAlarmCount = CurrRadio.GetValidUrgAlarmCount();
 
             // At most 8 alarm systems are allowed. The new one is numbered count + 1.
-            if (8 == validUrgAlarmCount)
+            if (Constant.MAX_ALARM == validUrgAlarmCount)
             {
                 Glob.Print(Glob.GetString("WM_MaxUrgAlarm"));
                 return;
@@ -1720,9 +1720,9 @@ namespace ZENTANIX
             int maxCntCtIndex = CurrRadio.GetMaxContactCttIndex();
             // Contact indexes stop at 1000. The new contact takes the highest current index plus
             // one.
-            if(maxCntCtIndex == 1000)
+            if(maxCntCtIndex == Constant.MAX_CONTACT)
             {
-                Glob.Print(string.Format(Glob.GetString("WM_MaxContact"), 1000));
+                Glob.Print(string.Format(Glob.GetString("WM_MaxContact"), Constant.MAX_CONTACT));
                 return;
             }
             TreeNode nd = new TreeNode();
@@ -1809,7 +1809,7 @@ namespace ZENTANIX
             int validScanCounts = CurrRadio.GetValidScanListCount();
             // At most 16 scan lists are allowed. The new list takes position count + 1 in the node
             // name.
-            if (validScanCounts == 16)
+            if (validScanCounts == Constant.MAX_SCAN)
             {
                 Glob.Print(Glob.GetString("WM_MaxScanlist"));
                 return;
@@ -1818,9 +1818,9 @@ namespace ZENTANIX
             Encoding enc = Encoding.GetEncoding("GB2312");
             var nameBytes = enc.GetBytes(Glob.GetString("UI_ScanName") + enc.GetString(scanLst.ScanName).Replace("Scan", ""));
             // Names are cut to 10 GB2312 bytes. Cutting can split a two-byte character at the end.
-            if (nameBytes.Length > 10)
+            if (nameBytes.Length > Constant.LIST_NAME_LEN)
             {
-                byte[] newBytes = new byte[10];
+                byte[] newBytes = new byte[Constant.LIST_NAME_LEN];
                 Array.Copy(nameBytes, newBytes, newBytes.Length);
                 nameBytes = newBytes;
             }
@@ -1859,7 +1859,7 @@ namespace ZENTANIX
         {
             int validScanCounts = CurrRadio.GetValidPttTempCount();
             // At most 32 PTT codes are allowed.
-            if (validScanCounts == 32)
+            if (validScanCounts == Constant.MAX_PTT)
             {
                 Glob.Print(Glob.GetString("WM_MaxPttCode"));
                 return;
@@ -1879,9 +1879,9 @@ namespace ZENTANIX
         {
             int validGrpCount = CurrRadio.GetValidGroupListCount();
             // At most 250 group lists are allowed.
-            if (validGrpCount == 250)
+            if (validGrpCount == Constant.MAX_GROUP)
             {
-                Glob.Print(string.Format(Glob.GetString("WM_MaxGrpList"), (byte)250));
+                Glob.Print(string.Format(Glob.GetString("WM_MaxGrpList"), Constant.MAX_GROUP));
                 return;
             }
             SGroup gl = new SGroup(validGrpCount + 1);
@@ -1889,9 +1889,9 @@ namespace ZENTANIX
             Encoding enc = Encoding.GetEncoding("GB2312");
             var nameBytes = enc.GetBytes(Glob.GetString("UI_GroupList") + enc.GetString(gl.GroupName).Replace("Group", ""));
             // Same 10-byte GB2312 name cut as for scan lists.
-            if (nameBytes.Length > 10)
+            if (nameBytes.Length > Constant.LIST_NAME_LEN)
             {
-                byte[] newBytes = new byte[10];
+                byte[] newBytes = new byte[Constant.LIST_NAME_LEN];
                 Array.Copy(nameBytes, newBytes, newBytes.Length);
                 nameBytes = newBytes;
             }
@@ -2318,7 +2318,7 @@ namespace ZENTANIX
             SZone z = zoneList.GetZoneByNo(selZn.ZoneNo);
             int cnt = Glob.GetChannelCount(z);
             // Pasting obeys the same 16-channel limit as adding.
-            if (16 == cnt)
+            if (Constant.MAX_CHANNEL == cnt)
             {
                 Glob.Print(Glob.GetString("WM_MaxChannelNum"));
                 return;
@@ -2386,7 +2386,7 @@ namespace ZENTANIX
                 SZoneList zoneList = CurrRadio.ZoneList;
                 SZone z = zoneList.GetZoneByNo(selZn.ZoneNo);
                 int cnt = Glob.GetChannelCount(z);
-                if (16 == cnt)
+                if (Constant.MAX_CHANNEL == cnt)
                 {
                     Glob.Print(Glob.GetString("WM_MaxChannelNum"));
                     return;
@@ -2408,7 +2408,7 @@ namespace ZENTANIX
                 SZoneList zoneList = CurrRadio.ZoneList;
                 SZone z = zoneList.GetZoneByNo(selZn.ZoneNo);
                 int cnt = Glob.GetChannelCount(z);
-                if (16 == cnt)
+                if (Constant.MAX_CHANNEL == cnt)
                 {
                     Glob.Print(Glob.GetString("WM_MaxChannelNum"));
                     return;
@@ -2495,7 +2495,7 @@ namespace ZENTANIX
 
             for (int i = 0; i < ImMaxRow; i++)
             {
-                rData = ImpData[i, 2];
+                rData = ImpData[i, col_attr];
                 // Column 2 holds the channel type in English or Chinese.
                 switch (rData)
                 {
@@ -2515,18 +2515,18 @@ namespace ZENTANIX
                     int cnt = Glob.GetChannelCount(z);
                     // The import stops at the first row that would go past 16 channels. Rows added
                     // before that stay and are shown.
-                    if (16 == cnt)
+                    if (Constant.MAX_CHANNEL == cnt)
                     {
                         Glob.Print(Glob.GetString("WM_MaxChannelNum"));
                         break;
                     }
                     SAnalogChannel mc = new SAnalogChannel((byte)z.GetNextValidChannelNo());
                     mc.ChannelNo = (byte)z.GetNextValidChannelNo();
-                    mc.ChannelAlias = ImpData[i, 1];
+                    mc.ChannelAlias = ImpData[i, col_name];
                     double freq = 0;
                     // A frequency that cannot be parsed becomes 0. It is stored as the 8 raw bytes
                     // of the double.
-                    double.TryParse(ImpData[i, 6], out freq);
+                    double.TryParse(ImpData[i, col_rxfreq], out freq);
                     mc.RxFreq = BitConverter.GetBytes(freq);
                     double.TryParse(ImpData[i, col_txfreq], out freq);
                     mc.TxFreq = BitConverter.GetBytes(freq);
@@ -2551,7 +2551,7 @@ namespace ZENTANIX
                             break;
                     }
                     mc.SetAnalogOtherProp(EmAnalogOtherProp.Polite, AdData);
-                    rData = ImpData[i, 3];
+                    rData = ImpData[i, col_band];
                     // Only "25KHz" sets wide, and anything else gives 12.5 kHz.
                     switch (rData)
                     {
@@ -2566,7 +2566,7 @@ namespace ZENTANIX
                             break;
                     }
                     mc.SetAnalogOtherProp(EmAnalogOtherProp.Wide, AdData);
-                    rData = ImpData[i, 16];
+                    rData = ImpData[i, col_power];
                     switch (rData)
                     {
 
@@ -2611,7 +2611,7 @@ namespace ZENTANIX
                     }
                     mc.SetAnalogOtherProp(EmAnalogOtherProp.TxPLDplType, AdData);
 
-                    rData = ImpData[i, 7];
+                    rData = ImpData[i, col_rxsql];
                     switch (rData)
                     {
                         case "载波":
@@ -2720,7 +2720,7 @@ namespace ZENTANIX
                             break;
                         case 2:
                         case 4:
-                            rData = ImpData[i, 22];//tx
+                            rData = ImpData[i, col_txdcs];//tx
                             byte.TryParse(Glob.Comb.GetComboxItemValue("CDCSSCode", rData), out Ccmctc);
                             mc.TxPLDpl = Ccmctc;
                             break;
@@ -2744,16 +2744,16 @@ namespace ZENTANIX
                     SZoneList zoneList = CurrRadio.ZoneList;
                     SZone z = zoneList.GetZoneByNo(selZn.ZoneNo);
                     int cnt = Glob.GetChannelCount(z);
-                    if (16 == cnt)
+                    if (Constant.MAX_CHANNEL == cnt)
                     {
                         Glob.Print(Glob.GetString("WM_MaxChannelNum"));
                         break;
                     }
                     SDigitalChannel mc = new SDigitalChannel((byte)z.GetNextValidChannelNo());
                     mc.ChannelNo = (byte)z.GetNextValidChannelNo();
-                    mc.ChannelAlias = ImpData[i, 1];
+                    mc.ChannelAlias = ImpData[i, col_name];
                     double freq = 0;
-                    double.TryParse(ImpData[i, 6], out freq);
+                    double.TryParse(ImpData[i, col_rxfreq], out freq);
                     mc.RxFreq = BitConverter.GetBytes(freq);
                     double.TryParse(ImpData[i, col_txfreq], out freq);
                     mc.TxFreq = BitConverter.GetBytes(freq);
@@ -2778,7 +2778,7 @@ namespace ZENTANIX
                             break;
                     }
                     mc.SetAnalogOtherProp(EmDigOtherProp.Polite, AdData);
-                    rData = ImpData[i, 16];
+                    rData = ImpData[i, col_power];
                     switch (rData)
                     {
 
@@ -2795,7 +2795,7 @@ namespace ZENTANIX
                             break;
                     }
                     mc.SetAnalogOtherProp(EmDigOtherProp.TransmitPowerSwitch, AdData);
-                    rData = ImpData[i, 4];
+                    rData = ImpData[i, col_cc];
                     byte.TryParse(rData, out AdData);
                     mc.SetScanCCode(EmScanCCode.scCtIndex, AdData);
                     rData = ImpData[i, col_slot];
@@ -2817,11 +2817,11 @@ namespace ZENTANIX
                             break;
                         }
                     }
-                    rData = ImpData[i, 8];
+                    rData = ImpData[i, col_glist];
                     rData = RemoveNotNumber(rData);
                     byte.TryParse(rData, out AdData);
                     mc.SetGCallAlarm(EmDigGCallAndAlarm.GCallIndex, AdData);
-                    rData = ImpData[i, 9];
+                    rData = ImpData[i, col_alarm];
                     switch (rData)
                     {
                         case "OFF":

@@ -5,6 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Windows.GridCtrl;
 using ZENTANIX.Dal;
+using ZENTANIX.Pol;
 using ZENTANIX.Pol.Internal;
 using System.Data.OleDb;
 using JCommon;
@@ -22,7 +23,7 @@ namespace ZENTANIX
         /// Import makes one row for each data row of its file and fills row r, column c by
         /// position, so a changed column count must change here as well.
         /// </summary>
-        public string[,] ImportData = new string[16, 23];//目前所有参数23个，假如不超过16个通道
+        public string[,] ImportData = new string[Constant.MAX_CHANNEL, 23];//目前所有参数23个，假如不超过16个通道
         private int currSel = 0;
         private int currRowIndex = 0;
         int ImportMaxRow = 0;
@@ -108,7 +109,7 @@ namespace ZENTANIX
                 Title_TXCDCSS);
             m_Grid.ConstructGrid();
             m_Grid.AllowMultiSelect = false;
-            m_Grid.MaxRowsCount = 16;
+            m_Grid.MaxRowsCount = Constant.MAX_CHANNEL;
             m_Grid.SelectMode = DataGridViewSelectionMode.RowHeaderSelect;
             m_Grid.ColumnPerCharWidth = 8;
             m_Grid.CellDoubleClicked += new EventHandler<GridParamCellEventArgs>(m_Grid_CellDoubleClicked);
@@ -141,7 +142,7 @@ namespace ZENTANIX
                         SAnalogChannel sAnaCh = (SAnalogChannel)BytesConverter.BytesToStuct(m_zn.Channels[iCh].ChanDatas, typeof(SAnalogChannel));
                         // A ChannelNo of 0 or above 16 marks an unused slot. The loop stops at the
                         // first one, so no channel stored after an empty slot is shown.
-                        if (sAnaCh.ChannelNo == 0 || sAnaCh.ChannelNo > 16)//大于16则为空通道
+                        if (sAnaCh.ChannelNo == 0 || sAnaCh.ChannelNo > Constant.MAX_CHANNEL)//大于16则为空通道
                         {
                             break;
                         }
@@ -182,7 +183,7 @@ namespace ZENTANIX
                     SDigitalChannel sDigCh = (SDigitalChannel)BytesConverter.BytesToStuct(m_zn.Channels[iCh].ChanDatas, typeof(SDigitalChannel));
                     // This is the same empty-slot rule as for analog channels. A digital slot with
                     // ChannelNo 0 or above 16 ends the listing.
-                    if (sDigCh.ChannelNo == 0 || sDigCh.ChannelNo > 16)//大于16，为空通道
+                    if (sDigCh.ChannelNo == 0 || sDigCh.ChannelNo > Constant.MAX_CHANNEL)//大于16，为空通道
                     {
                         break;
                     }
@@ -267,7 +268,7 @@ namespace ZENTANIX
                 int channelCount = Glob.GetChannelCount(m_zn);
                 // A zone holds at most 16 channels, the same limit as the grid rows and the import
                 // buffer.
-                if (channelCount >= 16)
+                if (channelCount >= Constant.MAX_CHANNEL)
                 {
                     Glob.Print(Glob.GetString("WM_MaxChannelNum"));
                     return;
