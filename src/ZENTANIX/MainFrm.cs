@@ -156,14 +156,14 @@ namespace ZENTANIX
             m_znSumfrm = new WfmZoneSummary();
             m_grpfrm = new WfmGroupList();
 
-            m_Alafrm.FormClosing += new FormClosingEventHandler(m_Anafrm_FormClosing);
-            m_Anafrm.FormClosing += new FormClosingEventHandler(m_Anafrm_FormClosing);
+            m_Alafrm.FormClosing += new FormClosingEventHandler(CachedEditor_FormClosing);
+            m_Anafrm.FormClosing += new FormClosingEventHandler(CachedEditor_FormClosing);
             m_Digfrm.FormClosing += new FormClosingEventHandler(m_Digfrm_FormClosing);
-            m_Contfrm.FormClosing += new FormClosingEventHandler(m_Anafrm_FormClosing);
-            m_Scafrm.FormClosing += new FormClosingEventHandler(m_Anafrm_FormClosing);
-            m_Pttfrm.FormClosing += new FormClosingEventHandler(m_Anafrm_FormClosing);
-            m_znSumfrm.FormClosing += new FormClosingEventHandler(m_Anafrm_FormClosing);
-            m_grpfrm.FormClosing += new FormClosingEventHandler(m_Anafrm_FormClosing);
+            m_Contfrm.FormClosing += new FormClosingEventHandler(CachedEditor_FormClosing);
+            m_Scafrm.FormClosing += new FormClosingEventHandler(CachedEditor_FormClosing);
+            m_Pttfrm.FormClosing += new FormClosingEventHandler(CachedEditor_FormClosing);
+            m_znSumfrm.FormClosing += new FormClosingEventHandler(CachedEditor_FormClosing);
+            m_grpfrm.FormClosing += new FormClosingEventHandler(CachedEditor_FormClosing);
             Glob.FrmClosed.ViewElementChanged += FrmClosed_ViewElementChanged;
             this.WindowState = FormWindowState.Maximized;
 
@@ -174,7 +174,7 @@ namespace ZENTANIX
             Glob.HookMsgHandler(this.MsgBox);
 
             //show received info on the status bar
-            Glob.HookMsgHandler2(new DelMsgHandle(ShowStatusMsg));
+            Glob.HookStatusHandler(new DelMsgHandle(ShowStatusMsg));
 
             //view help document
             Glob.HookUrlHandler(new DelUrlVisitHandle(DisplayHelpDoc));
@@ -281,10 +281,10 @@ namespace ZENTANIX
                     // moved to it so that closing hides it again instead of disposing it.
                     if (m_Anafrm.IsDisposed)
                     {
-                        m_Anafrm.FormClosing -= m_Anafrm_FormClosing;
+                        m_Anafrm.FormClosing -= CachedEditor_FormClosing;
                         m_Anafrm.ChannelChanged -= ChannelModeChanged;
                         m_Anafrm = new WfmAnalog();
-                        m_Anafrm.FormClosing += new FormClosingEventHandler(m_Anafrm_FormClosing);
+                        m_Anafrm.FormClosing += new FormClosingEventHandler(CachedEditor_FormClosing);
                         m_Anafrm.ChannelChanged += new EventHandler<ChanChangedEventArgs>(ChannelModeChanged);
                     }
                     var child = m_Anafrm;
@@ -319,9 +319,9 @@ namespace ZENTANIX
                 {
                     if (m_Alafrm.IsDisposed)
                     {
-                        m_Alafrm.FormClosing -= m_Anafrm_FormClosing;
+                        m_Alafrm.FormClosing -= CachedEditor_FormClosing;
                         m_Alafrm = new WfmUgrAlarm();
-                        m_Alafrm.FormClosing += new FormClosingEventHandler(m_Anafrm_FormClosing);
+                        m_Alafrm.FormClosing += new FormClosingEventHandler(CachedEditor_FormClosing);
                     }
                     var child = m_Alafrm;
                     frm = child;
@@ -335,9 +335,9 @@ namespace ZENTANIX
                 {
                     if (m_Contfrm.IsDisposed)
                     {
-                        m_Contfrm.FormClosing -= m_Anafrm_FormClosing;
+                        m_Contfrm.FormClosing -= CachedEditor_FormClosing;
                         m_Contfrm = new WfmContact();
-                        m_Contfrm.FormClosing += new FormClosingEventHandler(m_Anafrm_FormClosing);
+                        m_Contfrm.FormClosing += new FormClosingEventHandler(CachedEditor_FormClosing);
                     }
                     var child = m_Contfrm;
                     frm = child;
@@ -351,9 +351,9 @@ namespace ZENTANIX
                 {
                     if (m_Scafrm.IsDisposed)
                     {
-                        m_Scafrm.FormClosing -= m_Anafrm_FormClosing;
+                        m_Scafrm.FormClosing -= CachedEditor_FormClosing;
                         m_Scafrm = new WfmScanList();
-                        m_Scafrm.FormClosing += new FormClosingEventHandler(m_Anafrm_FormClosing);
+                        m_Scafrm.FormClosing += new FormClosingEventHandler(CachedEditor_FormClosing);
                     }
                     var child = m_Scafrm;
                     frm = child;
@@ -368,9 +368,9 @@ namespace ZENTANIX
                 {
                     if (m_Pttfrm.IsDisposed)
                     {
-                        m_Pttfrm.FormClosing -= m_Anafrm_FormClosing;
+                        m_Pttfrm.FormClosing -= CachedEditor_FormClosing;
                         m_Pttfrm = new WfmDtmfPttTemp();
-                        m_Pttfrm.FormClosing += new FormClosingEventHandler(m_Anafrm_FormClosing);
+                        m_Pttfrm.FormClosing += new FormClosingEventHandler(CachedEditor_FormClosing);
                     }
                     var child = m_Pttfrm;
                     frm = child;
@@ -385,9 +385,9 @@ namespace ZENTANIX
                 {
                     if (m_znSumfrm.IsDisposed)
                     {
-                        m_znSumfrm.FormClosing -= m_Anafrm_FormClosing;
+                        m_znSumfrm.FormClosing -= CachedEditor_FormClosing;
                         m_znSumfrm = new WfmZoneSummary();
-                        m_znSumfrm.FormClosing += new FormClosingEventHandler(m_Anafrm_FormClosing);
+                        m_znSumfrm.FormClosing += new FormClosingEventHandler(CachedEditor_FormClosing);
                     }
                     var child = m_znSumfrm;
                     frm = child;
@@ -401,15 +401,15 @@ namespace ZENTANIX
                 {
                     if (m_grpfrm.IsDisposed)
                     {
-                        m_grpfrm.FormClosing -= m_Anafrm_FormClosing;
+                        m_grpfrm.FormClosing -= CachedEditor_FormClosing;
                         m_grpfrm = new WfmGroupList();
-                        m_grpfrm.FormClosing += new FormClosingEventHandler(m_Anafrm_FormClosing);
+                        m_grpfrm.FormClosing += new FormClosingEventHandler(CachedEditor_FormClosing);
                     }
                     var child = m_grpfrm;
                     frm = child;
                     SGroup chl = (SGroup)para;
-                    child.SetScanMnt(m_selEditNd);
-                    child.SetScanObj(chl);
+                    child.SetGroupMnt(m_selEditNd);
+                    child.SetGroupObj(chl);
                     child.WindowState = FormWindowState.Normal;
                     child.Activate();
                 }
@@ -510,8 +510,8 @@ namespace ZENTANIX
                 m_Anafrm.CloseCurrentData();
                 m_Anafrm.Close();
                 // BeginInvoke lets the analog form finish closing, a close that
-                // m_Digfrm_FormClosing cancels and turns into hiding, before the digital form is
-                // shown for the same node.
+                // CachedEditor_FormClosing cancels and turns into hiding, before the digital form
+                // is shown for the same node.
                 BeginInvoke(new Action(() => OpenWfm(typeof(WfmDigit), newCh)));
 
                 m_selEditCh.ImageKey = m_selEditCh.SelectedImageKey = "digit.ico";
@@ -547,7 +547,7 @@ namespace ZENTANIX
             m_Digfrm.Visible = false;
         }
 
-        void m_Anafrm_FormClosing(object sender, FormClosingEventArgs e)
+        void CachedEditor_FormClosing(object sender, FormClosingEventArgs e)
         {
             // This is the shared close handler for the cached editors. It hides instead of closing
             // and flags WfmBase forms as hidden, except when the main window closes.
@@ -888,34 +888,34 @@ namespace ZENTANIX
             }
         }
 
-        private void InitGroupList(TreeNode rtScan)
+        private void InitGroupList(TreeNode rtGroup)
         {
-            SGroup[] scanLists = m_Radio.Groups;
-            if (scanLists == null)
+            SGroup[] groups = m_Radio.Groups;
+            if (groups == null)
             {
                 return;
             }
 
             try
             {
-                rtScan.Nodes.Clear();
-                for (int i = 0; i < scanLists.Length; i++)
+                rtGroup.Nodes.Clear();
+                for (int i = 0; i < groups.Length; i++)
                 {
                     // The emptiness check strips NUL characters, but the node text is decoded
                     // without stripping them.
-                    string name = (Encoding.GetEncoding("GB2312")).GetString(scanLists[i].GroupName).Replace("\0", "");
+                    string name = (Encoding.GetEncoding("GB2312")).GetString(groups[i].GroupName).Replace("\0", "");
                     if (string.IsNullOrEmpty(name))
                     {
                         break;
                     }
 
-                    TreeNode t = new TreeNode(Encoding.GetEncoding("GB2312").GetString(scanLists[i].GroupName));
+                    TreeNode t = new TreeNode(Encoding.GetEncoding("GB2312").GetString(groups[i].GroupName));
                     t.Name = m_GrpPrefix + (i + 1).ToString();
-                    t.Tag = scanLists[i];
+                    t.Tag = groups[i];
                     t.ImageKey = t.SelectedImageKey = "digit_grouplist.ico";
-                    rtScan.Nodes.Add(t);
+                    rtGroup.Nodes.Add(t);
                 }
-                rtScan.ExpandAll();
+                rtGroup.ExpandAll();
             }
             catch (Exception ex)
             {
@@ -962,7 +962,7 @@ namespace ZENTANIX
         {
         }
 
-        private void InitAlarmSys(TreeNode rtScan)
+        private void InitAlarmSys(TreeNode rtAlarm)
         {
             SAlarmSys[] alas = m_Radio.AlarmSys;
             if (alas == null)
@@ -972,7 +972,7 @@ namespace ZENTANIX
 
             try
             {
-                rtScan.Nodes.Clear();
+                rtAlarm.Nodes.Clear();
                 for (int i = 0; i < alas.Length; i++)
                 {
                     // An empty SysName ends the list of alarm systems.
@@ -987,9 +987,9 @@ namespace ZENTANIX
                     t.Name = "nd2_AlaSys_" + alas[i].GetAlarmAndID(EmAlarmAndID.MDC);
                     t.Tag = alas[i];
                     t.ImageKey = t.SelectedImageKey = "alarm.ico";
-                    rtScan.Nodes.Add(t);
+                    rtAlarm.Nodes.Add(t);
                 }
-                rtScan.ExpandAll();
+                rtAlarm.ExpandAll();
             }
             catch (Exception)
             {
@@ -1521,20 +1521,20 @@ namespace ZENTANIX
 
         private void addZoneToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            int addce = 0;
+            int maxZoneCount = 0;
             // A zone cap of 2 for "MD580" and 64 for other builds. The count is taken from the
             // tree nodes under the zone root, not from the radio data.
             if (KEHU_TYPE == "MD580")
             {
-                addce = 2;
+                maxZoneCount = 2;
             }
             else
             {
-                addce = Constant.MAX_ZONE;
+                maxZoneCount = Constant.MAX_ZONE;
             }
-            if (m_znNode.Nodes.Count >= addce)
+            if (m_znNode.Nodes.Count >= maxZoneCount)
             {
-                Glob.Print(string.Format(Glob.GetString("WM_MaxAddZoneFormat"), addce));
+                Glob.Print(string.Format(Glob.GetString("WM_MaxAddZoneFormat"), maxZoneCount));
                 return;
             }
 
@@ -1583,9 +1583,8 @@ namespace ZENTANIX
                 m_selEditZn.Text = z.ZoneName;
 
                 SRadio radio = CurrRadio;
-                // SZone is copied by value here (the code uses SZone?, so it is a struct). The
-                // renamed copy has to be written back into the zone array, or the radio keeps the
-                // old name.
+                // SZone is a struct, so the zone is copied by value here. The renamed copy has to
+                // be written back into the zone array, or the radio keeps the old name.
                 for (int i = 0; i < radio.ZoneList.Zones.Length; i++)
                 {
                     if (radio.ZoneList.Zones[i].ZoneNo == z.ZoneNo)
@@ -1857,21 +1856,21 @@ namespace ZENTANIX
 
         private void addPttTempToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            int validScanCounts = CurrRadio.GetValidPttTempCount();
+            int validPttCount = CurrRadio.GetValidPttTempCount();
             // At most 32 PTT codes are allowed.
-            if (validScanCounts == Constant.MAX_PTT)
+            if (validPttCount == Constant.MAX_PTT)
             {
                 Glob.Print(Glob.GetString("WM_MaxPttCode"));
                 return;
             }
-            SPttDTMFCode scanLst = new SPttDTMFCode(null);
-            TreeNode newNode = new TreeNode(Glob.GetString("UI_AddPTTCode") + (validScanCounts + 1).ToString());
-            newNode.Name = m_PttTempPrefix + (validScanCounts + 1).ToString();
-            newNode.Tag = scanLst;
+            SPttDTMFCode pttCode = new SPttDTMFCode(null);
+            TreeNode newNode = new TreeNode(Glob.GetString("UI_AddPTTCode") + (validPttCount + 1).ToString());
+            newNode.Name = m_PttTempPrefix + (validPttCount + 1).ToString();
+            newNode.Tag = pttCode;
             m_selEditNd = newNode;
             newNode.ImageKey = newNode.SelectedImageKey = "Dtmf.ico";
             m_PttRoot.Nodes.Add(newNode);
-            OpenWfm(typeof(WfmDtmfPttTemp), scanLst);
+            OpenWfm(typeof(WfmDtmfPttTemp), pttCode);
             m_PttRoot.Expand();
         }
 
@@ -2687,7 +2686,7 @@ namespace ZENTANIX
                     }
 
                     mc.SetSQLAlarm(EmAnalogSQLAndAlarm.CallAlarmOnOff, AdData);
-                    byte Crxctc, Ccmctc;
+                    byte rxTone, txTone;
                     int SqlType;
                     // The tone code is read from the CTCSS or CDCSS column depending on the
                     // squelch type just set. It is converted through the combo item table, and a
@@ -2697,14 +2696,14 @@ namespace ZENTANIX
                     {
                         case 1:
                             rData = ImpData[i, col_rxctc];//rx
-                            byte.TryParse(Glob.Comb.GetComboxItemValue("CTCSSCode", rData), out Crxctc);
-                            mc.RxPLDpl = Crxctc;
+                            byte.TryParse(Glob.Comb.GetComboxItemValue("CTCSSCode", rData), out rxTone);
+                            mc.RxPLDpl = rxTone;
                             break;
                         case 2:
                         case 4:
                             rData = ImpData[i, col_rxdcs];//rx
-                            byte.TryParse(Glob.Comb.GetComboxItemValue("CDCSSCode", rData), out Crxctc);
-                            mc.RxPLDpl = Crxctc;
+                            byte.TryParse(Glob.Comb.GetComboxItemValue("CDCSSCode", rData), out rxTone);
+                            mc.RxPLDpl = rxTone;
                             break;
                         default:
                             mc.RxPLDpl = 0;
@@ -2715,14 +2714,14 @@ namespace ZENTANIX
                     {
                         case 1:
                             rData = ImpData[i, col_txctc];//tx
-                            byte.TryParse(Glob.Comb.GetComboxItemValue("CTCSSCode", rData), out Ccmctc);
-                            mc.TxPLDpl = Ccmctc;
+                            byte.TryParse(Glob.Comb.GetComboxItemValue("CTCSSCode", rData), out txTone);
+                            mc.TxPLDpl = txTone;
                             break;
                         case 2:
                         case 4:
                             rData = ImpData[i, col_txdcs];//tx
-                            byte.TryParse(Glob.Comb.GetComboxItemValue("CDCSSCode", rData), out Ccmctc);
-                            mc.TxPLDpl = Ccmctc;
+                            byte.TryParse(Glob.Comb.GetComboxItemValue("CDCSSCode", rData), out txTone);
+                            mc.TxPLDpl = txTone;
                             break;
                         default:
                             mc.TxPLDpl = 0;
@@ -2806,7 +2805,7 @@ namespace ZENTANIX
                     mc.SetScanCCode(EmScanCCode.scMode, AdData);
                     //Contact 
                     rData = ImpData[i, col_contact];
-                    int ContactCount = CurrRadio.GetMaxContactNumber();
+                    int ContactCount = CurrRadio.GetMaxContactCttIndex();
                     // The default contact is the first contact whose name matches exactly,
                     // counting from 1. If none matches, the field keeps its default.
                     for (int j = 1; j < ContactCount + 1; j++)

@@ -326,11 +326,6 @@ namespace ZENTANIX.Dal
             return max;
         }
 
-        public int GetMaxContactNumber()
-        {
-            return GetMaxContactCttIndex();
-        }
-
         /// <summary>
         /// The name of the contact with the CttIndex, "-" when there is none.
         /// </summary>

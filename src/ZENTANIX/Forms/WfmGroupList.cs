@@ -22,12 +22,12 @@ namespace ZENTANIX
             Glob.m_DigCallMnt.ViewElementChanged += (s, e) => Fill();
         }
 
-        public void SetScanMnt(TreeNode node)
+        public void SetGroupMnt(TreeNode node)
         {
             m_Node = node;
         }
 
-        public void SetScanObj(SGroup group)
+        public void SetGroupObj(SGroup group)
         {
             ShowItem(group);
             if (NodeNo() > MainFrm.CurrRadio.GetValidGroupListCount())

@@ -128,7 +128,7 @@ namespace ZENTANIX.Pol.Internal
             s_MsgHandler = handler;
         }
 
-        public static void HookMsgHandler2(DelMsgHandle handler)
+        public static void HookStatusHandler(DelMsgHandle handler)
         {
             s_StatusHandler = handler;
         }
